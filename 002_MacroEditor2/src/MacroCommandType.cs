@@ -1,0 +1,22 @@
+/*
+ * Names the command kinds a macro step can hold; Unknown is fixed at 9999.
+ */
+using System.Windows.Forms;
+
+namespace MacroEditor2 {
+  /// <summary>
+  /// マクロコマンドを列挙で定義
+  /// </summary>
+  enum MacroCommandType {
+    KeyDown,
+    KeyUP,
+    DirectInput,
+    Wait,
+    FileOpen,
+    MacroChange,
+    MouseWheel,
+    TouchGourdOnOff,
+
+    Unknown = 9999
+  }
+}

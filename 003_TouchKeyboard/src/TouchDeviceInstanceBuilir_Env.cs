@@ -1,0 +1,816 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+
+namespace TouchKeyboard
+{
+    internal class EnvXx36013bdRawInputParser : IRawInputParser
+    {
+        [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
+        private struct TouchInputReportLaw
+        {
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny0; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny1; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte state1; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny2; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short X1; // uint16  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny3; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny4; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short Y1; // uint16  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny5; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny6; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny7; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte state2; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny8; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short X2; // uint16  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny9; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny10; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short Y2; // uint16  
+
+        };
+        private bool lastState2State = false;
+
+        public int MaxX => 3980;
+
+        public int MaxY => 2240;
+
+        public int RawHidDataLength => 61;
+
+        public TouchInputReport[] Parse(ref Byte[] RawHID)
+        {
+            List<TouchInputReport> TouchInputReports = new List<TouchInputReport>();
+            var size = Marshal.SizeOf(typeof(TouchInputReportLaw));
+            IntPtr ptr = IntPtr.Zero;
+            try
+            {
+                ptr = Marshal.AllocHGlobal(size);
+                Marshal.Copy(RawHID, 0, ptr, size);
+                TouchInputReportLaw w = (TouchInputReportLaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportLaw));
+                TouchInputReport f = new TouchInputReport();
+
+                if (w.state1 == 0)
+                {
+                    f.Status = 0;
+                }
+                else
+                {
+                    f.Status = 1;
+                }
+                f.ContactId = 0x00;
+                f.XData = (uint)w.X1;
+                f.YData = (uint)w.Y1;
+
+                TouchInputReports.Add(f);
+
+                if (w.state2 != 0)
+                {
+                    f = new TouchInputReport();
+                    f.ContactId = 0x01;
+                    if (w.state2 == 0)
+                    {
+                        f.Status = 0;
+                        lastState2State = false;
+                    }
+                    else
+                    {
+                        f.Status = 1;
+                        lastState2State = true;
+                    }
+
+                    f.XData = (uint)w.X2;
+                    f.YData = (uint)w.Y2;
+
+                    TouchInputReports.Add(f);
+                }
+                else if (lastState2State)
+                {
+                    f = new TouchInputReport();
+                    f.ContactId = 0x01;
+                    f.Status = 0;
+
+                    f.XData = 0;
+                    f.YData = 0;
+
+                    TouchInputReports.Add(f);
+                    lastState2State = false;
+                }
+
+            }
+            finally
+            {
+                if (ptr != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(ptr);
+                }
+            }
+
+            return TouchInputReports.ToArray();
+        }
+    }
+
+    internal class ThinkpadX1YogaRawInputParser : IRawInputParser
+    {
+        [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
+        private struct TouchInputReportRaw
+        {
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny0; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny1; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny2; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte state0; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny3; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny4; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short X1; // uint16  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short Y1; // uint16  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny5; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte state1; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny6; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short X2; // uint16  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short Y2; // uint16  
+        };
+
+        public int RawHidDataLength => 40;
+
+        public int MaxX => 12371;
+
+        public int MaxY => 6959;
+
+        private Byte _eventIndex;
+
+        public TouchInputReport[] Parse(ref Byte[] RawHID)
+        {
+            List<TouchInputReport> TouchInputReports = new List<TouchInputReport>();
+            var size = Marshal.SizeOf(typeof(TouchInputReportRaw));
+            IntPtr ptr = IntPtr.Zero;
+            try
+            {
+                ptr = Marshal.AllocHGlobal(size);
+                Marshal.Copy(RawHID, 0, ptr, size);
+                TouchInputReportRaw w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
+                TouchInputReport f = new TouchInputReport();
+
+                if ((w.state0 & 1) == 0)
+                {
+                    f.Status = 0;
+                }
+                else
+                {
+                    f.Status = 1;
+                }
+                f.ContactId = _eventIndex;
+                f.XData = (uint)w.X1;
+                f.YData = (uint)w.Y1;
+
+                TouchInputReports.Add(f);
+
+                if ((w.state1 & 1) == 1)
+                {
+                    f = new TouchInputReport();
+                    f.ContactId = (byte)(_eventIndex + 1);
+                    f.Status = 1;
+
+                    f.XData = (uint)w.X2;
+                    f.YData = (uint)w.Y2;
+
+                    TouchInputReports.Add(f);
+                }
+
+                if ((w.state0 & 1) == 0 && (w.state1 & 1) == 1)
+                {
+                    _eventIndex = 1;
+                }
+                else if ((w.state0 & 1) == 0 && (w.state1 & 1) == 0)
+                {
+                    _eventIndex = 0;
+                }
+            }
+            finally
+            {
+                if (ptr != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(ptr);
+                }
+            }
+
+            return TouchInputReports.ToArray();
+        }
+    }
+
+    internal class WacomCintiqPro13RawInputParser : IRawInputParser
+    {
+        [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
+        private struct TouchInputReportLaw
+        {
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny0; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny1; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte ContactID; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte State1; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny2; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny3; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short X1; // uint16  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short Y1; // uint16 
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny4; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny5; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny6; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte State2; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny7; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short X2; // uint16  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short Y2; // uint16 
+        };
+
+        public int MaxX => 11751;
+
+        public int MaxY => 6607;
+
+        public int RawHidDataLength => 50;
+
+        public TouchInputReport[] Parse(ref Byte[] RawHID)
+        {
+            List<TouchInputReport> TouchInputReports = new List<TouchInputReport>();
+            var size = Marshal.SizeOf(typeof(TouchInputReportLaw));
+            IntPtr ptr = IntPtr.Zero;
+            try
+            {
+                ptr = Marshal.AllocHGlobal(size);
+                Marshal.Copy(RawHID, 0, ptr, size);
+                TouchInputReportLaw w = (TouchInputReportLaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportLaw));
+                TouchInputReport f = new TouchInputReport();
+
+                if ((w.State1 & 1) == 0)
+                {
+                    f.Status = 0;
+                }
+                else
+                {
+                    f.Status = 1;
+                }
+                f.ContactId = 0;
+                f.XData = (uint)w.X1;
+                f.YData = (uint)w.Y1;
+
+                TouchInputReports.Add(f);
+
+                if ((w.X2 != 0) || (w.Y2 != 0) || (w.State2 != 0))
+                {
+                    f = new TouchInputReport();
+                    f.ContactId = 1;
+
+                    if ((w.State2 & 1) == 0)
+                    {
+                        f.Status = 0;
+                    }
+                    else
+                    {
+                        f.Status = 1;
+                    }
+
+                    f.XData = (uint)w.X2;
+                    f.YData = (uint)w.Y2;
+
+                    TouchInputReports.Add(f);
+                }
+            }
+            finally
+            {
+                if (ptr != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(ptr);
+                }
+            }
+
+            return TouchInputReports.ToArray();
+        }
+    }
+
+    internal class RaytrektabDGD08IWPRawInputParser : IRawInputParser
+    {
+        [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
+        private struct TouchInputReportLaw
+        {
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny0; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte State1; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny1; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short X1; // uint16  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short Y1; // uint16 
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny2; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny3; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny4; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny5; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte State2; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny6; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short X2; // uint16  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short Y2; // uint16 
+        };
+
+        public int MaxX => 800;
+
+        public int MaxY => 1280;
+
+        public int RawHidDataLength => 54;
+
+        public TouchInputReport[] Parse(ref Byte[] RawHID)
+        {
+            List<TouchInputReport> TouchInputReports = new List<TouchInputReport>();
+            var size = Marshal.SizeOf(typeof(TouchInputReportLaw));
+            IntPtr ptr = IntPtr.Zero;
+            try
+            {
+                ptr = Marshal.AllocHGlobal(size);
+                Marshal.Copy(RawHID, 0, ptr, size);
+                TouchInputReportLaw w = (TouchInputReportLaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportLaw));
+                TouchInputReport f = new TouchInputReport();
+
+                if ((w.State1 & 1) == 0)
+                {
+                    f.Status = 0;
+                }
+                else
+                {
+                    f.Status = 1;
+                }
+                f.ContactId = 0;
+                f.XData = (uint)w.X1;
+                f.YData = (uint)w.Y1;
+
+                TouchInputReports.Add(f);
+
+                if ((w.X2 != 0) || (w.Y2 != 0) || (w.State2 != 0))
+                {
+                    f = new TouchInputReport();
+                    f.ContactId = 1;
+
+                    if ((w.State2 & 1) == 0)
+                    {
+                        f.Status = 0;
+                    }
+                    else
+                    {
+                        f.Status = 1;
+                    }
+
+                    f.XData = (uint)w.X2;
+                    f.YData = (uint)w.Y2;
+
+                    TouchInputReports.Add(f);
+                }
+            }
+            finally
+            {
+                if (ptr != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(ptr);
+                }
+            }
+
+            return TouchInputReports.ToArray();
+        }
+    }
+
+    internal class ThinkpadHelixRawInputParser : IRawInputParser
+    {
+        [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
+        private struct TouchInputReportLaw
+        {
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny0; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte state1; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short X1; // uint16  
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny1; // uint8  
+
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny2; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short Y1; // uint16 
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny3; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny4; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny5; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny6; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte state2; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short X2; // uint16 
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny7; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte dummny8; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public short Y2; // uint16 
+        };
+
+        public int MaxX => 4095;
+
+        public int MaxY => 4095;
+
+        public int RawHidDataLength => 59;
+        private bool lastState2State = false;
+
+        public TouchInputReport[] Parse(ref Byte[] RawHID)
+        {
+            List<TouchInputReport> TouchInputReports = new List<TouchInputReport>();
+            var size = Marshal.SizeOf(typeof(TouchInputReportLaw));
+            IntPtr ptr = IntPtr.Zero;
+            try
+            {
+                ptr = Marshal.AllocHGlobal(size);
+                Marshal.Copy(RawHID, 0, ptr, size);
+                TouchInputReportLaw w = (TouchInputReportLaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportLaw));
+                TouchInputReport f = new TouchInputReport();
+
+                if ((w.state1 & 1) == 0)
+                {
+                    f.Status = 0;
+                }
+                else
+                {
+                    f.Status = 1;
+                }
+                f.ContactId = 0x00;
+                f.XData = (uint)w.X1;
+                f.YData = (uint)w.Y1;
+
+                TouchInputReports.Add(f);
+
+                if (w.state2 != 0)
+                {
+                    f = new TouchInputReport();
+                    f.ContactId = 0x01;
+                    if ((w.state2 & 1) == 0)
+                    {
+                        f.Status = 0;
+                        lastState2State = false;
+                    }
+                    else
+                    {
+                        f.Status = 1;
+                        lastState2State = true;
+                    }
+
+                    f.XData = (uint)w.X2;
+                    f.YData = (uint)w.Y2;
+
+                    TouchInputReports.Add(f);
+                }
+                else if (lastState2State)
+                {
+                    f = new TouchInputReport();
+                    f.ContactId = 0x01;
+                    f.Status = 0;
+
+                    f.XData = 0;
+                    f.YData = 0;
+
+                    TouchInputReports.Add(f);
+                    lastState2State = false;
+                }
+
+            }
+            finally
+            {
+                if (ptr != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(ptr);
+                }
+            }
+
+            return TouchInputReports.ToArray();
+        }
+    }
+
+    internal class DynabookL93RawInputParser : IRawInputParser
+    {
+        // format of the input data (used to interpret the raw touch events)
+        [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
+        private struct TouchInputReportRaw
+        {
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Unknown0; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Unknown1; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte TouchCount; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Status; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Unknown2; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Unknown3; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public ushort wXData; // uint16  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public ushort wYData; // uint16 
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Status2; // uint8
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Unknown4; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Unknown5; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public ushort wXData2; // uint16  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public ushort wYData2; // uint16
+        };
+
+        public int MaxX => 11751;
+
+        public int MaxY => 6611;
+
+        public int RawHidDataLength => 40;
+
+        public TouchInputReport[] Parse(ref Byte[] RawHID)
+        {
+            var TouchInputReports = new List<TouchInputReport>();
+            var size = Marshal.SizeOf(typeof(TouchInputReportRaw));
+            IntPtr ptr = IntPtr.Zero;
+            try
+            {
+                ptr = Marshal.AllocHGlobal(size);
+                Marshal.Copy(RawHID, 0, ptr, size);
+                var w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
+                var f = new TouchInputReport();
+
+                if ((w.Status & 1) == 0)
+                {
+                    f.Status = 0;
+                }
+                else
+                {
+                    f.Status = 1;
+                }
+                f.ContactId = 0;
+                f.XData = w.wXData;
+                f.YData = w.wYData;
+
+                TouchInputReports.Add(f);
+
+                if (w.wXData2 != 0)
+                {
+                    f = new TouchInputReport();
+                    f.ContactId = 1;
+                    if ((w.Status2 & 1) == 0)
+                    {
+                        f.Status = 0;
+                    }
+                    else
+                    {
+                        f.Status = 1;
+                    }
+
+                    f.XData = w.wXData2;
+                    f.YData = w.wYData2;
+
+                    TouchInputReports.Add(f);
+                }
+            }
+            finally
+            {
+                if (ptr != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(ptr);
+                }
+            }
+
+            return TouchInputReports.ToArray();
+        }
+    }
+
+    internal class jumper_ezpad5seRawInputParser : IRawInputParser
+    {
+        // format of the input data (used to interpret the raw touch events)
+        [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
+        private struct TouchInputReportRaw
+        {
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Unknown0; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Status; // uint8  
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Unknown1; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public ushort wXData; // uint16  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public ushort wYData; // uint16 
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Status2; // uint8
+
+            [MarshalAs(UnmanagedType.U1)]
+            public Byte Unknown2; // uint8  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public ushort wXData2; // uint16  
+
+            [MarshalAs(UnmanagedType.U2)]
+            public ushort wYData2; // uint16
+        };
+
+        public int MaxX => 1920;
+
+        public int MaxY => 1200;
+
+        public int RawHidDataLength => 64;
+
+        public TouchInputReport[] Parse(ref Byte[] RawHID)
+        {
+            var TouchInputReports = new List<TouchInputReport>();
+            var size = Marshal.SizeOf(typeof(TouchInputReportRaw));
+            IntPtr ptr = IntPtr.Zero;
+            try
+            {
+                ptr = Marshal.AllocHGlobal(size);
+                Marshal.Copy(RawHID, 0, ptr, size);
+                var w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
+                var f = new TouchInputReport();
+
+                if ((w.Status & 1) == 0)
+                {
+                    f.Status = 0;
+                }
+                else
+                {
+                    f.Status = 1;
+                }
+                f.ContactId = 0;
+                f.XData = w.wXData;
+                f.YData = w.wYData;
+
+                TouchInputReports.Add(f);
+
+                if (w.wXData2 != 0)
+                {
+                    f = new TouchInputReport();
+                    f.ContactId = 1;
+                    if ((w.Status2 & 1) == 0)
+                    {
+                        f.Status = 0;
+                    }
+                    else
+                    {
+                        f.Status = 1;
+                    }
+
+                    f.XData = w.wXData2;
+                    f.YData = w.wYData2;
+
+                    TouchInputReports.Add(f);
+                }
+            }
+            finally
+            {
+                if (ptr != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(ptr);
+                }
+            }
+
+            return TouchInputReports.ToArray();
+        }
+    }
+}
