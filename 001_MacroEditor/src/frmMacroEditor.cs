@@ -99,12 +99,12 @@ namespace MacroEditor
 			{
 				if (macro.KeyCode != Keys.Menu && macro.KeyCode != Keys.ShiftKey && macro.KeyCode != Keys.ControlKey)
 					result = result + " -" + (int)macro.KeyCode;
-				if ((macro.Modifiers & Keys.Alt) == Keys.Alt)
-					result = result + " -" + 18;
-				if ((macro.Modifiers & Keys.Shift) == Keys.Shift)
-					result = result + " -" + 16;
 				if ((macro.Modifiers & Keys.Control) == Keys.Control)
 					result = result + " -" + 17;
+				if ((macro.Modifiers & Keys.Shift) == Keys.Shift)
+					result = result + " -" + 16;
+				if ((macro.Modifiers & Keys.Alt) == Keys.Alt)
+					result = result + " -" + 18;
 			}
 			
 			return result.Trim();
