@@ -11,6 +11,8 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <stdint.h>
+#include <unistd.h>
 
 /* ---- INI files (kernel32): sections and keys case-insensitive, as Windows reads them ---- */
 
@@ -203,4 +205,153 @@ unsigned int GetShortPathName(const char *longPath, char *shortPath, unsigned in
     if (shortPath == NULL || len + 1 > size) return (unsigned int)(len + 1);
     memcpy(shortPath, longPath, len + 1);
     return (unsigned int)len;
+}
+
+/* ---- key and mouse input (user32): one line per event in the file WIN32_STUB_INPUT_LOG ---- */
+
+static void log_input(const char *format, int a, int b)
+{
+    const char *file = getenv("WIN32_STUB_INPUT_LOG");
+    FILE *fp = (file != NULL && file[0] != '\0') ? fopen(file, "a") : stderr;
+
+    if (fp == NULL) return;
+    fprintf(fp, format, a, b);
+    fputc('\n', fp);
+    if (fp != stderr) fclose(fp);
+}
+
+/* The IME open state: closed at start, toggled by a key-down of Kanji (25) or ProcessKey (229). */
+static int ime_open;
+
+void keybd_event(unsigned char vk, unsigned char scan, unsigned int flags, uintptr_t extra)
+{
+    int up = (flags & 0x0002) != 0;    /* KEYEVENTF_KEYUP */
+
+    if (!up && (vk == 25 || vk == 229)) ime_open = !ime_open;
+    log_input(up ? "key %d up" : "key %d down", vk, 0);
+}
+
+/* The low-level mouse hook (WH_MOUSE_LL): sees each mouse event before it is logged. */
+typedef struct {
+    int x, y;
+    unsigned int mouseData, flags, time;
+    uintptr_t dwExtraInfo;
+} MSLLHOOKSTRUCT;
+
+typedef intptr_t (*HOOKPROC)(int code, uintptr_t wParam, intptr_t lParam);
+
+static HOOKPROC mouse_hook;
+static int cursor_x, cursor_y;
+
+void *SetWindowsHookEx(int idHook, HOOKPROC proc, void *hMod, unsigned int threadId)
+{
+    if (idHook != 14) return NULL;     /* WH_MOUSE_LL only */
+    mouse_hook = proc;
+    return (void *)(intptr_t)idHook;
+}
+
+int UnhookWindowsHookEx(void *hook)
+{
+    if (hook != (void *)(intptr_t)14 || mouse_hook == NULL) return 0;
+    mouse_hook = NULL;
+    return 1;
+}
+
+intptr_t CallNextHookEx(void *hook, int code, uintptr_t wParam, intptr_t lParam)
+{
+    return 0;
+}
+
+/* Hands one event to the hook; logs it unless the hook swallows it. */
+static void mouse_one(unsigned int message, const char *format, int a, int b, int data, uintptr_t extra)
+{
+    MSLLHOOKSTRUCT info = { cursor_x, cursor_y, (unsigned int)data, 0, 0, extra };
+
+    if (mouse_hook != NULL && mouse_hook(0, message, (intptr_t)&info) != 0) return;
+    log_input(format, a, b);
+}
+
+void mouse_event(unsigned int flags, int dx, int dy, int data, uintptr_t extra)
+{
+    static const struct { unsigned int flag, message; const char *name; } buttons[] = {
+        { 0x0002, 0x0201, "mouse leftdown" },   { 0x0004, 0x0202, "mouse leftup" },
+        { 0x0008, 0x0204, "mouse rightdown" },  { 0x0010, 0x0205, "mouse rightup" },
+        { 0x0020, 0x0207, "mouse middledown" }, { 0x0040, 0x0208, "mouse middleup" },
+    };
+
+    if (flags & 0x0001) {              /* MOUSEEVENTF_MOVE, relative unless ABSOLUTE */
+        if (flags & 0x8000) { cursor_x = dx; cursor_y = dy; }
+        else { cursor_x += dx; cursor_y += dy; }
+        mouse_one(0x0200, "mouse move %d %d", cursor_x, cursor_y, 0, extra);
+    }
+    for (size_t i = 0; i < sizeof(buttons) / sizeof(buttons[0]); i++)
+        if (flags & buttons[i].flag) mouse_one(buttons[i].message, buttons[i].name, 0, 0, 0, extra);
+    if (flags & 0x0800) log_input("mouse wheel %d", data, 0);
+}
+
+/* ---- the foreground process (user32): the id in the file WIN32_STUB_FOREGROUND_PID ---- */
+
+void *GetForegroundWindow(void)
+{
+    return (void *)1;
+}
+
+unsigned int GetWindowThreadProcessId(void *hwnd, unsigned int *processId)
+{
+    const char *file = getenv("WIN32_STUB_FOREGROUND_PID");
+    FILE *fp = (file != NULL && file[0] != '\0') ? fopen(file, "r") : NULL;
+    int pid = 0;
+
+    if (fp != NULL) {
+        if (fscanf(fp, "%d", &pid) != 1) pid = 0;
+        fclose(fp);
+    }
+    if (pid <= 0) pid = getpid();
+    if (processId != NULL) *processId = (unsigned int)pid;
+    return (unsigned int)pid;
+}
+
+/* ---- the IME (imm32, user32): the open state kept above ---- */
+
+void *ImmGetDefaultIMEWnd(void *hwnd)
+{
+    return (void *)2;
+}
+
+intptr_t SendMessage(void *hwnd, unsigned int msg, uintptr_t wParam, intptr_t lParam)
+{
+    /* WM_IME_CONTROL with IMC_GETOPENSTATUS to the IME window */
+    if (hwnd == (void *)2 && msg == 0x0283 && wParam == 0x0005) return ime_open;
+    return 0;
+}
+
+/* ---- raw input (user32): the handle is the address of a RAWINPUT block the caller built ---- */
+
+typedef struct {
+    unsigned int dwType, dwSize;
+    void *hDevice;
+    uintptr_t wParam;
+} RAWINPUTHEADER;
+
+int RegisterRawInputDevices(const void *devices, unsigned int count, unsigned int size)
+{
+    return 1;
+}
+
+unsigned int GetRawInputData(void *rawInput, unsigned int command, void *data, unsigned int *size, unsigned int headerSize)
+{
+    const RAWINPUTHEADER *header = rawInput;
+    unsigned int need;
+
+    if (header == NULL || size == NULL || headerSize != sizeof(RAWINPUTHEADER)) return (unsigned int)-1;
+    if (command == 0x10000003) need = header->dwSize;       /* RID_INPUT */
+    else if (command == 0x10000005) need = headerSize;      /* RID_HEADER */
+    else return (unsigned int)-1;
+    if (data == NULL) {
+        *size = need;
+        return 0;
+    }
+    if (*size < need) return (unsigned int)-1;
+    memcpy(data, rawInput, need);
+    return need;
 }

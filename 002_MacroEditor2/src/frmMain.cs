@@ -574,12 +574,12 @@ namespace MacroEditor2
             this.buttonRemoveButton = new System.Windows.Forms.Button();
             this.groupBoxSettings = new System.Windows.Forms.GroupBox();
             this.groupBox4 = new System.Windows.Forms.GroupBox();
-            this.ucSwithTo = new TouchKeyboard.ucSwithTo();
-            this.ucHotkeys5 = new TouchKeyboard.ucHotkeys();
-            this.ucHotkeys4 = new TouchKeyboard.ucHotkeys();
-            this.ucHotkeys3 = new TouchKeyboard.ucHotkeys();
-            this.ucHotkeys2 = new TouchKeyboard.ucHotkeys();
-            this.ucHotkeys1 = new TouchKeyboard.ucHotkeys();
+            this.ucSwithTo = new MacroEditor2.ucSwithTo();
+            this.ucHotkeys5 = new MacroEditor2.ucHotkeys();
+            this.ucHotkeys4 = new MacroEditor2.ucHotkeys();
+            this.ucHotkeys3 = new MacroEditor2.ucHotkeys();
+            this.ucHotkeys2 = new MacroEditor2.ucHotkeys();
+            this.ucHotkeys1 = new MacroEditor2.ucHotkeys();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.buttonColorSearch = new System.Windows.Forms.Button();
             this.radioButtonImage = new System.Windows.Forms.RadioButton();
@@ -606,7 +606,7 @@ namespace MacroEditor2
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.openImageFileDialog = new System.Windows.Forms.OpenFileDialog();
-            this.ucMacroPreview1 = new TouchKeyboard.ucMacroPreview();
+            this.ucMacroPreview1 = new MacroEditor2.ucMacroPreview();
             ((System.ComponentModel.ISupportInitialize)(this.updownColumns)).BeginInit();
             this.groupBoxSettings.SuspendLayout();
             this.groupBox4.SuspendLayout();

@@ -39,7 +39,7 @@ namespace MacroEditor2
             get
             {
                 string[] wk = _macro.Split(' ');
-                bool isSymmetry=true;
+                bool isSymmetry = wk.Length % 2 == 0;
 
                 if (wk.Length % 2 == 0)
                 {
@@ -71,7 +71,7 @@ namespace MacroEditor2
             {
                 _oldMacroCode = _macro;
                 string[] wk = value.Split(' ');
-                bool isSymmetry = true;
+                bool isSymmetry = wk.Length % 2 == 0;
 
                 if (wk.Length % 2 == 0)
                 {
