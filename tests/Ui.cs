@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using NUnit.Framework;
 
 namespace Tests
 {
@@ -43,6 +46,131 @@ namespace Tests
         public static void Pump()
         {
             for (int i = 0; i < 10; i++) Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Runs action and answers each dialog or message box it opens, in turn: a DialogResult
+        /// closes it with that result, an Action&lt;Form&gt; gets it and then closes it with OK. Returns what
+        /// each one said (a message box's text, else the dialog's type name).
+        /// </summary>
+        public static List<string> Answer(Action action, params object[] answers)
+        {
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (!form.Modal || form.DialogResult != DialogResult.None || !form.Visible) continue;
+                    var text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    seen.Add(text != null ? (string)text.GetValue(form) : form.GetType().Name);
+                    object answer = seen.Count <= answers.Length ? answers[seen.Count - 1] : DialogResult.Cancel;
+                    if (answer is Action<Form>)
+                    {
+                        ((Action<Form>)answer)(form);
+                        answer = DialogResult.OK;
+                    }
+                    form.DialogResult = (DialogResult)answer;
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+                Pump();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return seen;
+        }
+
+        /// <summary>
+        /// Runs a program's Main, closing each window it runs as soon as it shows; returns their
+        /// type names.
+        /// </summary>
+        public static List<string> RunMain(Type program)
+        {
+            var shown = new List<string>();
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Except(before).ToArray())
+                {
+                    if (!form.Visible || form.Owner != null) continue;
+                    before.Add(form);
+                    shown.Add(form.GetType().Name);
+                    form.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                Call(program, "Main");
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return shown;
+        }
+    }
+
+    /// <summary>
+    /// What the Windows API stand-in (stubs/win32stub.c) saw, and the files the programs read
+    /// from their current directory.
+    /// </summary>
+    static class Stand
+    {
+        public static readonly string InputLog = Path.GetTempFileName();
+        public static readonly string ForegroundPid = Path.GetTempFileName();
+        public static readonly string Bin = Path.GetDirectoryName(typeof(Stand).Assembly.Location);
+
+        /// <summary>
+        /// The input events logged since the last call.
+        /// </summary>
+        public static string[] Input()
+        {
+            var lines = File.ReadAllLines(InputLog);
+            File.WriteAllText(InputLog, "");
+            return lines;
+        }
+
+        /// <summary>
+        /// A new current directory holding the given files (name, text, name, text ...).
+        /// </summary>
+        public static string Folder(params string[] files)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "tk-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            for (int i = 0; i < files.Length; i += 2) File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
+            Environment.CurrentDirectory = dir;
+            return dir;
+        }
+    }
+
+    [SetUpFixture]
+    public class StandSetUp
+    {
+        string setting = Path.Combine(Stand.Bin, "setting.ini");
+
+        [SetUp]
+        public void Start()
+        {
+            // The tests write their own settings beside the exes: the user's are put aside.
+            if (File.Exists(setting)) File.Copy(setting, setting + ".bak", true);
+            Environment.SetEnvironmentVariable("WIN32_STUB_INPUT_LOG", Stand.InputLog);
+            Environment.SetEnvironmentVariable("WIN32_STUB_FOREGROUND_PID", Stand.ForegroundPid);
+        }
+
+        [TearDown]
+        public void Stop()
+        {
+            File.Delete(setting);
+            if (File.Exists(setting + ".bak")) File.Move(setting + ".bak", setting);
+            Environment.CurrentDirectory = Stand.Bin;
         }
     }
 }

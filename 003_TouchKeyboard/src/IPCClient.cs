@@ -39,7 +39,7 @@ namespace TouchKeyboard
 
         public IPCServer()
         {
-            ChannelServices.RegisterChannel(new IpcServerChannel(PortName), false);
+            ChannelServices.RegisterChannel(new IpcServerChannel(PortName + "Server", PortName), false);
             RemotingServices.Marshal(RemoteObject, ObjectName, typeof(IPCRemoteObject));
         }
     }
@@ -53,7 +53,7 @@ namespace TouchKeyboard
 
         public IPCClient()
         {
-            ChannelServices.RegisterChannel(new IpcClientChannel(), false);
+            ChannelServices.RegisterChannel(new IpcClientChannel(IPCServer.PortName + "Client", new BinaryClientFormatterSinkProvider()), false);
             RemoteObject = (IPCRemoteObject)Activator.GetObject(typeof(IPCRemoteObject), "ipc://" + IPCServer.PortName + "/" + IPCServer.ObjectName);
         }
     }
