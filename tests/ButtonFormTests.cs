@@ -251,22 +251,9 @@ namespace Tests
             CollectionAssert.AreEqual(new[] { "key 66 up" }, Stand.Input());
         }
 
-        /// <summary>
-        /// Sends the keyboard a WM_INPUT whose RAWINPUT block holds one EP121 report.
-        /// </summary>
         void Touch(byte status, ushort x, ushort y)
         {
-            int header = 8 + 2 * IntPtr.Size;
-            var block = Marshal.AllocHGlobal(header + 8 + 6);
-            Marshal.WriteInt32(block, 0, 2);
-            Marshal.WriteInt32(block, 4, header + 8 + 6);
-            Marshal.WriteIntPtr(block, 8, IntPtr.Zero);
-            Marshal.WriteIntPtr(block, 8 + IntPtr.Size, IntPtr.Zero);
-            Marshal.WriteInt32(block, header, 6);
-            Marshal.WriteInt32(block, header + 4, 1);
-            Marshal.Copy(new byte[] { 0, status, (byte)x, (byte)(x >> 8), (byte)y, (byte)(y >> 8) }, 0, IntPtr.Add(block, header + 8), 6);
-            Ui.Call(form, "WndProc", Message.Create(form.Handle, 0x00FF, IntPtr.Zero, block));
-            Marshal.FreeHGlobal(block);
+            Ui.Call(form, "WndProc", Stand.RawInput(form.Handle, 0, status, (byte)x, (byte)(x >> 8), (byte)y, (byte)(y >> 8)));
         }
 
         [Test]

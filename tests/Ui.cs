@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using NUnit.Framework;
 
@@ -87,10 +88,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs a program's Main, closing each window it runs as soon as it shows; returns their
-        /// type names.
+        /// Runs a program's Main; each window it runs is handed, as soon as it shows, to the next
+        /// of onShown (none left: it is closed). Returns their type names.
         /// </summary>
-        public static List<string> RunMain(Type program)
+        public static List<string> RunMain(Type program, params Action<Form>[] onShown)
         {
             var shown = new List<string>();
             var before = Application.OpenForms.Cast<Form>().ToList();
@@ -102,7 +103,8 @@ namespace Tests
                     if (!form.Visible || form.Owner != null) continue;
                     before.Add(form);
                     shown.Add(form.GetType().Name);
-                    form.Close();
+                    if (shown.Count <= onShown.Length) onShown[shown.Count - 1](form);
+                    else form.Close();
                 }
             };
             timer.Start();
@@ -136,6 +138,24 @@ namespace Tests
             var lines = File.ReadAllLines(InputLog);
             File.WriteAllText(InputLog, "");
             return lines;
+        }
+
+        /// <summary>
+        /// A WM_INPUT message for window whose RAWINPUT block (in unmanaged memory, kept for the
+        /// run) holds one HID report.
+        /// </summary>
+        public static Message RawInput(IntPtr window, params byte[] report)
+        {
+            int header = 8 + 2 * IntPtr.Size;
+            var block = Marshal.AllocHGlobal(header + 8 + report.Length);
+            Marshal.WriteInt32(block, 0, 2);
+            Marshal.WriteInt32(block, 4, header + 8 + report.Length);
+            Marshal.WriteIntPtr(block, 8, IntPtr.Zero);
+            Marshal.WriteIntPtr(block, 8 + IntPtr.Size, IntPtr.Zero);
+            Marshal.WriteInt32(block, header, report.Length);
+            Marshal.WriteInt32(block, header + 4, 1);
+            Marshal.Copy(report, 0, IntPtr.Add(block, header + 8), report.Length);
+            return Message.Create(window, 0x00FF, IntPtr.Zero, block);
         }
 
         /// <summary>
