@@ -51,27 +51,35 @@ namespace Tests
 
         /// <summary>
         /// Runs action and answers each dialog or message box it opens, in turn: a DialogResult
-        /// closes it with that result, an Action&lt;Form&gt; gets it and then closes it with OK. Returns what
+        /// closes it with that result, a string clicks the dialog's button of that text, an
+        /// Action&lt;Form&gt; gets it and then closes it with OK. Returns what
         /// each one said (a message box's text, else the dialog's type name).
         /// </summary>
         public static List<string> Answer(Action action, params object[] answers)
         {
             var seen = new List<string>();
+            var answered = new HashSet<Form>();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
+                answered.RemoveWhere(form => !form.Visible);
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
-                    if (!form.Modal || form.DialogResult != DialogResult.None || !form.Visible) continue;
+                    if (!form.Modal || !form.Visible || !answered.Add(form)) continue;
                     var text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     seen.Add(text != null ? (string)text.GetValue(form) : form.GetType().Name);
                     object answer = seen.Count <= answers.Length ? answers[seen.Count - 1] : DialogResult.Cancel;
+                    if (answer is string)
+                    {
+                        Buttons(form).First(b => b.Text == (string)answer).PerformClick();
+                        continue;
+                    }
                     if (answer is Action<Form>)
                     {
                         ((Action<Form>)answer)(form);
                         answer = DialogResult.OK;
                     }
-                    form.DialogResult = (DialogResult)answer;
+                    if (form.Visible) form.DialogResult = (DialogResult)answer;
                 }
             };
             timer.Start();
@@ -85,6 +93,23 @@ namespace Tests
                 timer.Dispose();
             }
             return seen;
+        }
+
+        /// <summary>
+        /// Answers a file dialog (Mono's own form) with path typed as the file name.
+        /// </summary>
+        public static Action<Form> Choose(string path)
+        {
+            return dialog =>
+            {
+                dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                Buttons(dialog).First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            };
+        }
+
+        static IEnumerable<Button> Buttons(Control parent)
+        {
+            return parent.Controls.OfType<Button>().Concat(parent.Controls.Cast<Control>().SelectMany(Buttons));
         }
 
         /// <summary>

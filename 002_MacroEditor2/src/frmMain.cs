@@ -236,7 +236,7 @@ namespace MacroEditor2
 				}
 			}
 			// Drops the trailing slash, e.g. "K1/K2/" becomes "K1/K2".
-			if (keys.Length > 1)
+			if (keys.Length > 0)
 			{
 				keys = keys.Substring(0,keys.Length-1);
 			}
@@ -304,7 +304,7 @@ namespace MacroEditor2
 		{
 			// Only clears the colour; the new path reaches the preview in textBoxImage_Validating,
 			// not on each keystroke.
-			if (textBoxBackColor.Text != "")
+			if (textBoxImage.Text != "" && textBoxBackColor.Text != "")
 			{
 				textBoxBackColor.Text = "";
 				radioButtonImage.Checked = true;
@@ -474,10 +474,11 @@ namespace MacroEditor2
 			}
 			if (openImageFileDialog.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
 			{
-				radioButtonImage.Checked = true;
 				// Cleared before the path is written, because clearing the colour also empties the
-				// image box when that box already holds text.
+				// image box when that box already holds text; clearing it reloads the button, so the
+				// image option is chosen after it.
 				textBoxBackColor.Text = "";
+				radioButtonImage.Checked = true;
 				string selectedDir = Path.GetDirectoryName(openImageFileDialog.FileName);
 				// Files in the image folder or the startup folder are stored by name only, e.g.
 				// StartupPath\image\a.png becomes "a.png"; files in any other folder keep the full
