@@ -260,5 +260,53 @@ namespace Tests
             Get<TextBox>("textBoxCaption").Text = "Tx";
             StringAssert.Contains("Tx,,7,+16 +17 +65,1,1", Keymap());
         }
+    
+        static object Model(string name, params object[] args)
+        {
+            return Activator.CreateInstance(typeof(frmMain).Assembly.GetType("MacroEditor2." + name), args);
+        }
+
+        [Test]
+        public void TextThatIsNoKeymapIsRefusedAndKeepsTheOldOne()
+        {
+            var keymap = Model("KeymapFile");
+            Ui.Call(keymap, "ReadKeymapString", "3,40\r\n\r\nA,,0,,1,1\n");
+            foreach (var text in new[] { "", "hello", "0,48", "2,48,1", "2,48\r\nA,,x,,1,1", "2,48\r\nA,,0,,1", "2,48\r\nA,,0,,1,y" })
+            {
+                var error = Assert.Throws<System.Reflection.TargetInvocationException>(() => Ui.Call(keymap, "ReadKeymapString", text), text);
+                Assert.AreEqual("マクロ定義ファイルが不正です", error.InnerException.Message, text);
+            }
+            Assert.AreEqual(3, Ui.Get<int>(keymap, "Columns"));
+            Assert.AreEqual(40, Ui.Get<int>(keymap, "KeySize"));
+            Assert.AreEqual(1, Ui.Get<System.Collections.IList>(keymap, "KeyMacros").Count);
+        }
+
+        [Test]
+        public void ButtonLineFieldsReadBack()
+        {
+            Func<string, object> parse = line => Ui.Call(typeof(frmMain).Assembly.GetType("MacroEditor2.KeyMacro"), "Parse", line);
+            var colour = parse("A,!#ff0000,6,+65 -65////,1,2");
+            Assert.IsTrue(Ui.Get<bool>(colour, "HideLine"));
+            Assert.AreEqual(Color.Red.ToArgb(), Ui.Get<Color>(colour, "BackColor").ToArgb());
+            Assert.AreEqual(5, Ui.Get<System.Collections.IList>(colour, "Macros").Count);
+            Assert.AreEqual("A,!#FF0000,6,+65 -65////,1,2", colour.ToString());
+
+            var image = parse("B,#12345G.png,0,,1,1");
+            Assert.AreEqual("#12345G.png", Ui.Get<string>(image, "ImageFile"));
+            Assert.AreEqual(Color.Transparent, Ui.Get<Color>(image, "BackColor"));
+            Assert.AreEqual("B,#12345G.png,0,,1,1", image.ToString());
+        }
+
+        [Test]
+        public void StepsAreSplitBySpacesButAPathIsOneStep()
+        {
+            var steps = Ui.Get<System.Collections.IEnumerable>(Model("Macro", "+16 *{う} w100 s-120 t M2 -16"), "Steps").Cast<object>()
+                .Select(step => Ui.Get<object>(step, "Command") + ":" + Ui.Get<string>(step, "Value")).ToArray();
+            Assert.AreEqual(new[] { "KeyDown:16", "DirectInput:{う}", "Wait:100", "MouseWheel:-120", "TouchGourdOnOff:", "Unknown:2", "KeyUP:16" }, steps);
+
+            var path = Ui.Get<System.Collections.IEnumerable>(Model("Macro", @"!C:\My Files\a b.txt"), "Steps").Cast<object>().Single();
+            Assert.AreEqual("FileOpen", Ui.Get<object>(path, "Command").ToString());
+            Assert.AreEqual(@"C:\My Files\a b.txt", Ui.Get<string>(path, "Value"));
+        }
     }
 }

@@ -156,7 +156,7 @@ namespace TouchKeyboard
             comboBoxProfiles.Items.Add(new RawProfile("DELL Latitdue 10", "Latitude10RawInputParser", 4095, 4095));
             comboBoxProfiles.Items.Add(new RawProfile("Fujitsu QH55/m (WQ1/m)", "WQ1RawInputParser", 8676, 5424));
             comboBoxProfiles.Items.Add(new RawProfile("Lenovo Thinkpad Tablet 2", "Latitude10RawInputParser", 178981547, 100599295));
-            comboBoxProfiles.Items.Add(new RawProfile("Lenovo Thinkpad Yoga", "ThikpadYogaParser", 3516, 1980));
+            comboBoxProfiles.Items.Add(new RawProfile("Lenovo Thinkpad Yoga", "ThinkpadYogaRawInputParser", 3516, 1980));
             comboBoxProfiles.Items.Add(new RawProfile("Lenovo Thinkpad X1 Yoga(2019)", "ThinkpadX1YogaRawInputParser", 12371, 6959));
             comboBoxProfiles.Items.Add(new RawProfile("Lenovo Thinkpad 10(2014)", "Latitude10RawInputParser", 4095, 4095));
             comboBoxProfiles.Items.Add(new RawProfile("Lenovo Thinkpad Helix(37012J2)", "ThinkpadHelixRawInputParser", 4095, 4095));
