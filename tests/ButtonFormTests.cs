@@ -259,13 +259,14 @@ namespace Tests
         [Test]
         public void MouseButtonActsAsTheRightOneWhileM2IsHeld()
         {
-            Start("1,0", "R,,1,M2,1,1");
+            Start("2,0", "R,,1,M2,1,1", "A,,0,+65 -65,1,1");
             Down(Button("R"));
+            Click(Button("A"));
             mouse_event(0x0002, 0, 0, 0, UIntPtr.Zero);
             mouse_event(0x0004, 0, 0, 0, UIntPtr.Zero);
             Up(Button("R"));
             mouse_event(0x0002, 0, 0, 0, UIntPtr.Zero);
-            CollectionAssert.AreEqual(new[] { "mouse rightdown", "mouse rightup", "mouse leftdown" }, Stand.Input());
+            CollectionAssert.AreEqual(new[] { "key 65 down", "key 65 up", "mouse rightdown", "mouse rightup", "mouse leftdown" }, Stand.Input());
         }
 
         [Test]
