@@ -149,10 +149,12 @@ namespace Tests
             StringAssert.Contains(",!#0000FF,", Keymap());
 
             // An image replaces the colour, and a typed colour the image.
-            File.WriteAllBytes("pic.png", Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg=="));
-            Ui.Answer(() => Get<Button>("buttonSearchImage").PerformClick(), Ui.Choose(Path.GetFullPath("pic.png")));
-            Ui.Call(Get<TextBox>("textBoxImage"), "OnValidating", new System.ComponentModel.CancelEventArgs());
-            StringAssert.Contains(",!" + Path.GetFullPath("pic.png") + ",", Keymap());
+            // The picture lies apart from the folder the dialog opens in: Mono makes thumbnails of the
+            // images there, and its thumbnail thread can deadlock the closing dialog.
+            Directory.CreateDirectory("pics");
+            File.WriteAllBytes("pics/pic.png", Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg=="));
+            Ui.Answer(() => Get<Button>("buttonSearchImage").PerformClick(), Ui.Choose(Path.GetFullPath("pics/pic.png")));
+            StringAssert.Contains(",!" + Path.GetFullPath("pics/pic.png") + ",", Keymap());
             Get<TextBox>("textBoxBackColor").Text = "#00FF00";
             Assert.AreEqual("", Get<TextBox>("textBoxImage").Text);
             StringAssert.Contains(",!#00FF00,", Keymap());

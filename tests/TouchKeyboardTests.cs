@@ -122,8 +122,8 @@ namespace Tests
             int touches = 0;
             var raw = new RawTouchInput(IntPtr.Zero, "SurfaceGoRawInputParser");
             raw.OnRawTouch += e => touches++;
-            raw.OnRawTouchError += error => errors.Add(error);
-            raw.ProcessMessage(Stand.RawInput(IntPtr.Zero, 0, 1, 0, 0, 0, 0));
+            // The error box's message loop hands the next report in while the box is open.
+            raw.OnRawTouchError += error => { errors.Add(error); if (errors.Count < 3) raw.ProcessMessage(Stand.RawInput(IntPtr.Zero, 0, 1, 0, 0, 0, 0)); };
             raw.ProcessMessage(Stand.RawInput(IntPtr.Zero, 0, 1, 0, 0, 0, 0));
             Assert.AreEqual(1, errors.Count);
             StringAssert.Contains("SurfaceGoRawInputParser", errors[0]);

@@ -486,9 +486,11 @@ namespace MacroEditor2
 				if (selectedDir == imageDir || selectedDir == System.Windows.Forms.Application.StartupPath)
 				{
 					textBoxImage.Text = Path.GetFileName(openImageFileDialog.FileName);
+					updateMacro();
 					return;
 				}
 				textBoxImage.Text = openImageFileDialog.FileName;
+				updateMacro();
 			}
 		}
 		#endregion

@@ -92,8 +92,9 @@ namespace TouchKeyboard
             if (_parser == null)
             {
                 // Told once: every later WM_INPUT would only repeat it.
-                if (!_errorRaised && OnRawTouchError != null) OnRawTouchError("No touch parser: " + _targetClassName);
+                if (_errorRaised) return;
                 _errorRaised = true;
+                if (OnRawTouchError != null) OnRawTouchError("No touch parser: " + _targetClassName);
                 return;
             }
 
