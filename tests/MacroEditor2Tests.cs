@@ -169,10 +169,52 @@ namespace Tests
             Assert.IsFalse(Enumerable.Range(1, 5).Any(i => Hotkeys(i).Visible));
             type.SelectedIndex = 0;
 
+            // The change is told once the keys are up, with the macro from before the first of them.
+            string old = null;
+            Hotkeys(1).OnMacroChange += (sender, e) => old = e.oldMacroCode;
             var box = Ui.Get<TextBox>(Hotkeys(1), "textBoxHotkeys");
+            Ui.KeyDown(box, Keys.ControlKey | Keys.Control);
             Ui.KeyDown(box, Keys.Control | Keys.Z);
             Ui.Call(box, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.Z));
+            Ui.Call(box, "OnKeyUp", new KeyEventArgs(Keys.ControlKey));
             StringAssert.EndsWith(",0,+17 +90 -90 -17,2,3\r\n", Keymap());
+            Assert.AreEqual("", old);
+        }
+
+        [Test]
+        public void AddAfterTheColumnsChangedPutsTheButtonLast()
+        {
+            Add();
+            Get<TextBox>("textBoxCaption").Text = "First";
+            Get<NumericUpDown>("updownColumns").Value = 3;
+            Assert.IsFalse(Get<GroupBox>("groupBoxSettings").Enabled);
+            Add();
+            StringAssert.StartsWith("3,48\r\nFirst,", Keymap());
+        }
+
+        [Test]
+        public void KeymapOfMoreThanFiftyRowsIsShownAndSavedWhole()
+        {
+            File.WriteAllText("tall.txt", "1,0\r\n" + string.Concat(Enumerable.Range(0, 55).Select(i => "B" + i + ",,0,,1,1\r\n")));
+            OpenFile("tall.txt");
+            Assert.AreEqual(55, Buttons().Length);
+            Assert.AreEqual(1, Get<NumericUpDown>("updownColumns").Value);
+            Ui.Answer(() => Get<ToolStripButton>("buttonSave").PerformClick(), Ui.Choose(Path.GetFullPath("saved.txt")));
+            Assert.AreEqual(55, File.ReadAllLines("saved.txt").Count(line => line.StartsWith("B")));
+        }
+
+        [Test]
+        public void KeyEditShowsNoKeyForALoneModifier()
+        {
+            using (var editor = new frmKeyEditor())
+            {
+                editor.Show();
+                var box = Ui.Get<TextBox>(Ui.Get<ucKeyEdit>(editor, "ucKeyEdit1"), "textBoxKeyEdit");
+                Ui.KeyDown(box, Keys.A);
+                Ui.KeyDown(box, Keys.Menu | Keys.Alt);
+                Assert.AreEqual("Alt", editor.KeyText);
+                Assert.AreEqual("+18 -18", editor.MacroCode);
+            }
         }
 
         [Test]
@@ -261,6 +303,13 @@ namespace Tests
             Assert.AreEqual("Shift + Ctrl + A", Ui.Get<TextBox>(Hotkeys(1), "textBoxHotkeys").Text);
             Get<TextBox>("textBoxCaption").Text = "Tx";
             StringAssert.Contains("Tx,,7,+16 +17 +65,1,1", Keymap());
+
+            // A step that is no key press has no release: the wheel stays one step.
+            var keys = Ui.Get<ToolStripMenuItem>(Hotkeys(1), "KeysToolStripMenuItem");
+            ((ToolStripMenuItem)keys.DropDownItems[11]).DropDownItems[3].PerformClick();
+            StringAssert.Contains("Tx,,7,s120,1,1", Keymap());
+            Get<TextBox>("textBoxCaption").Text = "Tw";
+            StringAssert.Contains("Tw,,7,s120,1,1", Keymap());
         }
     
         static object Model(string name, params object[] args)

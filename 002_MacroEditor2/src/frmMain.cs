@@ -294,7 +294,7 @@ namespace MacroEditor2
 
 			// Partial input such as "#12" is not pushed. An empty box is pushed, leaving the
 			// button without a colour.
-			if (textBoxBackColor.Text == "" || Regex.IsMatch(textBoxBackColor.Text, @"#[0-9A-Fa-f]{6}"))
+			if (textBoxBackColor.Text == "" || Regex.IsMatch(textBoxBackColor.Text, @"^#[0-9A-Fa-f]{6}$"))
 			{
 				updateMacro();
 			}
@@ -402,6 +402,8 @@ namespace MacroEditor2
 			ucMacroPreview1.Clear();
 			updownColumns.Value = 2;
 			updownSize.Value = 48;
+			// Cleared last, because setting updownColumns sets the flag.
+			_dartyFlag = false;
 		}
 
 		private bool saveCheck()
@@ -453,7 +455,7 @@ namespace MacroEditor2
 		{
 			// Invalid text is cleared rather than kept; clearing fires TextChanged, which pushes
 			// the empty colour to the preview.
-			if (!Regex.IsMatch(textBoxBackColor.Text, @"#[0-9A-Fa-f]{6}"))
+			if (!Regex.IsMatch(textBoxBackColor.Text, @"^#[0-9A-Fa-f]{6}$"))
 			{
 				textBoxBackColor.Text = "";
 			}

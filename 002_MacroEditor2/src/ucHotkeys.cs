@@ -27,7 +27,7 @@ namespace MacroEditor2
             //ユーザーコントロールのMacroプロパティ
             get { return _macro; }
             set {
-                _oldMacroCode = _macro;
+                if (_keyDownCount <= 1) _oldMacroCode = _macro;
                 _macro = value;
                 textBoxHotkeys.Text = ShowMacro(value); 
             }
@@ -93,7 +93,7 @@ namespace MacroEditor2
                     _macro = value+" ";
                     for (int i= wk.Length-1; i>=0; i--)
                     {
-                        _macro += wk[i].Replace("+","-") + " ";
+                        if (wk[i].StartsWith("+")) _macro += wk[i].Replace("+","-") + " ";
                     }
                     _macro=_macro.Trim();
                 }
@@ -222,7 +222,7 @@ namespace MacroEditor2
                                 break;
                             case "m3":
                             case "M3":
-                                res = "Mouse Button Left";
+                                res = "Mouse Button Center";
                                 break;
                             case "m4":
                             case "M4":
@@ -501,8 +501,9 @@ namespace MacroEditor2
             int bufferSize = 260;
             // パスを格納するバッファ確保
             System.Text.StringBuilder path_buf = new System.Text.StringBuilder(bufferSize);
-            GetShortPathName(longPath, path_buf, bufferSize);
-            return path_buf.ToString();
+            int length = GetShortPathName(longPath, path_buf, bufferSize);
+            // 失敗したとき、バッファが足りないときは元のパスのまま
+            return length == 0 || length > bufferSize ? longPath : path_buf.ToString();
         }
 
         //テキストボックスからフォーカスが外れたときのイベント
@@ -514,7 +515,7 @@ namespace MacroEditor2
         private string _oldMacroCode = "";
         private void textBoxHotkeys_KeyUp(object sender, KeyEventArgs e)
         {
-            _keyDownCount--;
+            if (_keyDownCount > 0) _keyDownCount--;
 
             if (_keyDownCount <=0 && OnMacroChange != null)
             {
@@ -665,6 +666,7 @@ namespace MacroEditor2
             ((ToolStripMenuItem)KeysToolStripMenuItem.DropDownItems[8]).DropDownItems.Add(addMenu("F7", Keys.F7));
             ((ToolStripMenuItem)KeysToolStripMenuItem.DropDownItems[8]).DropDownItems.Add(addMenu("F8", Keys.F8));
             ((ToolStripMenuItem)KeysToolStripMenuItem.DropDownItems[8]).DropDownItems.Add(addMenu("F9", Keys.F9));
+            ((ToolStripMenuItem)KeysToolStripMenuItem.DropDownItems[8]).DropDownItems.Add(addMenu("F10", Keys.F10));
             ((ToolStripMenuItem)KeysToolStripMenuItem.DropDownItems[8]).DropDownItems.Add(addMenu("F11", Keys.F11));
             ((ToolStripMenuItem)KeysToolStripMenuItem.DropDownItems[8]).DropDownItems.Add(addMenu("F12", Keys.F12));
 

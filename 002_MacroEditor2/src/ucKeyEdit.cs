@@ -114,6 +114,7 @@ namespace MacroEditor2 {
             ((ToolStripMenuItem)contextMenuStripKeys.Items[8]).DropDownItems.Add(addMenu("F7", Keys.F7));
             ((ToolStripMenuItem)contextMenuStripKeys.Items[8]).DropDownItems.Add(addMenu("F8", Keys.F8));
             ((ToolStripMenuItem)contextMenuStripKeys.Items[8]).DropDownItems.Add(addMenu("F9", Keys.F9));
+            ((ToolStripMenuItem)contextMenuStripKeys.Items[8]).DropDownItems.Add(addMenu("F10", Keys.F10));
             ((ToolStripMenuItem)contextMenuStripKeys.Items[8]).DropDownItems.Add(addMenu("F11", Keys.F11));
             ((ToolStripMenuItem)contextMenuStripKeys.Items[8]).DropDownItems.Add(addMenu("F12", Keys.F12));
             ((ToolStripMenuItem)contextMenuStripKeys.Items[9]).DropDownItems.Add(addMenu("PrintScreen", Keys.Snapshot));
@@ -217,6 +218,9 @@ namespace MacroEditor2 {
 
             if (e.KeyCode!=Keys.Menu&&e.KeyCode!=Keys.ShiftKey&&e.KeyCode!=Keys.ControlKey) {
                 ((TextBox)sender).Text = e.KeyCode.ToString();
+            }
+            else {
+                ((TextBox)sender).Text = "";
             }
 
             ((TextBox)sender).Tag = Macro.KeyEventArgsToMacroCodeString(e);

@@ -97,8 +97,9 @@ namespace MacroEditor2 {
     /// </summary>
     public void Clear() {
       //新しいボタンを格納
-      if (_buttons != null) foreach (LabelButton bt in _buttons) bt.Dispose();
+      if (_buttons != null) foreach (LabelButton bt in _buttons) { if (bt.Image != null) bt.Image.Dispose(); bt.Dispose(); }
       _buttons = new List<LabelButton>();
+      activeButton = null;
 
       //キーマップがない場合の初期値
       _columns = 2;
@@ -123,7 +124,7 @@ namespace MacroEditor2 {
       // swallowed, and buttons placed before it stay in the list and on the control.
       try {
         //新しいボタンを格納
-        if (_buttons != null) foreach (LabelButton bt in _buttons) bt.Dispose();
+        if (_buttons != null) foreach (LabelButton bt in _buttons) { if (bt.Image != null) bt.Image.Dispose(); bt.Dispose(); }
         _buttons = new List<LabelButton>();
         LabelButton bt2;
 
@@ -153,8 +154,11 @@ namespace MacroEditor2 {
         int yy = 0;
         int retBottom = 0;
 
-        // Occupancy grid of cs columns by 50 rows; a cell becomes true once a button covers it.
-        bool[,] nowBlock = new bool[cs, 50];
+        // Occupancy grid of cs columns by as many rows as the buttons are tall in all, which no
+        // layout can pass; a cell becomes true once a button covers it.
+        int rows = 1;
+        foreach (KeyMacro macro in keymap.KeyMacros) rows += macro.Height;
+        bool[,] nowBlock = new bool[cs, rows];
         foreach (KeyMacro macro in keymap.KeyMacros) {
           bt2 = new LabelButton();
           bt2.Tag = macro;
@@ -176,7 +180,7 @@ namespace MacroEditor2 {
           }
           // Marking is clipped to the grid, but the pixel size below still uses the full width.
           for (int ih = 0; ih < macro.Height; ih++) {
-            if (yy + ih >= 50) break;
+            if (yy + ih >= rows) break;
             for (int iw = 0; iw < macro.Width; iw++) {
               if (xx + iw >= cs) break;
               nowBlock[xx + iw, yy + ih] = true;
@@ -281,7 +285,9 @@ namespace MacroEditor2 {
       // line each time the cursor wraps to a new row.
       string retstr = string.Format("{0},{1}\r\n", this._columns, this._buttonSize);
 
-      bool[,] nowBlock = new bool[this._columns, 50];
+      int rows = 1;
+      foreach (LabelButton bt in _buttons) rows += ((KeyMacro)bt.Tag).Height;
+      bool[,] nowBlock = new bool[this._columns, rows];
       int xx = 0;
       int yy = 0;
 
@@ -297,7 +303,7 @@ namespace MacroEditor2 {
 
         KeyMacro macro = (KeyMacro)bt.Tag;
         for (var ih = 0; ih < macro.Height; ih++) {
-          if (yy + ih >= 50) break;
+          if (yy + ih >= rows) break;
           for (var iw = 0; iw < macro.Width; iw++) {
             if (xx + iw >= this._columns) break;
             nowBlock[xx + iw, yy + ih] = true;
@@ -335,6 +341,7 @@ namespace MacroEditor2 {
         if (this.OnChangeActiveButton != null) this.OnChangeActiveButton((KeyMacro)activeButton.Tag);
       }
       else {
+        activeButton = null;
         if (this.OnChangeActiveButton != null) this.OnChangeActiveButton(null);
       }
     }
