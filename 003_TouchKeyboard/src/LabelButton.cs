@@ -35,6 +35,12 @@ namespace TouchKeyboard
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _imeChecker != null) _imeChecker.Dispose();
+            base.Dispose(disposing);
+        }
+
         protected override void WndProc(ref Message m)
         {
             if (m.Msg == WM_LBUTTONDBLCLK)
@@ -63,8 +69,8 @@ namespace TouchKeyboard
                         _imeChecker = new Timer();
                         _imeChecker.Interval = 100;
                         _imeChecker.Tick += new EventHandler(_imeChecker_Tick);
-                        _imeChecker.Enabled = true;
                     }
+                    _imeChecker.Enabled = true;
                 }
                 else
                 {

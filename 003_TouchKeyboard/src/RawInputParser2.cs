@@ -123,7 +123,6 @@ namespace TouchKeyboard
                         pBuffer = IntPtr.Zero;
 
                         result.Add(report);
-                        result.Add(report);
                     }
                 }
                 finally 

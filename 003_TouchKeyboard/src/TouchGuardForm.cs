@@ -115,6 +115,7 @@ namespace TouchKeyboard
                     _window = false;
                 }
             }
+            g.Dispose();
         }
     }
 }

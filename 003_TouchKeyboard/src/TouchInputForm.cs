@@ -224,12 +224,15 @@ namespace TouchKeyboard
                 if (value)
                 {
                     this._rawInput.TaregetClassName = this.TargetClassName;
+                    this._rawInput.OnRawTouch -= new RawTouchInput.TouchEvent(this._raw_OnRawTouch);
+                    this._rawInput.OnRawTouchError -= new RawTouchInput.TouchErrorEvent(this._rawInput_OnRawTouchError);
                     this._rawInput.OnRawTouch += new RawTouchInput.TouchEvent(this._raw_OnRawTouch);
                     this._rawInput.OnRawTouchError += new RawTouchInput.TouchErrorEvent(this._rawInput_OnRawTouchError);
                 }
                 if (!value && (this._rawInput != null))
                 {
                     this._rawInput.OnRawTouch -= new RawTouchInput.TouchEvent(this._raw_OnRawTouch);
+                    this._rawInput.OnRawTouchError -= new RawTouchInput.TouchErrorEvent(this._rawInput_OnRawTouchError);
                 }
                 this._touchEnabled = value;
             }

@@ -12,8 +12,7 @@ namespace TouchKeyboard
         {
             TouchInputReport tempRawInput = new TouchInputReport();
 
-            // The unmanaged struct size is 27 bytes, because every UInt16 marked U1 takes one
-            // byte; this matches RawHidDataLength.
+            // The unmanaged struct size is 27 bytes; this matches RawHidDataLength.
             int report_size = Marshal.SizeOf(typeof(TouchInputReportNTrig));
 
             IntPtr devicePointer = IntPtr.Zero;
@@ -69,10 +68,10 @@ namespace TouchKeyboard
             public byte Header;
 
             [MarshalAs(UnmanagedType.U1)]
-            public UInt16 ReportID;
+            public byte ReportID;
 
             [MarshalAs(UnmanagedType.U1)]
-            public UInt16 ReportIDDummy;
+            public byte ReportIDDummy;
 
             [MarshalAs(UnmanagedType.U1)]
             public byte bStatus;
