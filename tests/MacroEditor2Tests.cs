@@ -190,6 +190,13 @@ namespace Tests
             Assert.IsFalse(Get<GroupBox>("groupBoxSettings").Enabled);
             Add();
             StringAssert.StartsWith("3,48\r\nFirst,", Keymap());
+
+            // No button is selected: the settings' boxes change none (Mono validates them on close).
+            Get<NumericUpDown>("updownColumns").Value = 2;
+            string before = Keymap();
+            Get<TextBox>("textBoxImage").Text = "x.png";
+            Ui.Call(Get<TextBox>("textBoxImage"), "OnValidating", new System.ComponentModel.CancelEventArgs());
+            Assert.AreEqual(before, Keymap());
         }
 
         [Test]

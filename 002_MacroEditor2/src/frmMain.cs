@@ -256,7 +256,8 @@ namespace MacroEditor2
 
 		private void updateMacro()
 		{
-			if( _nowRead ) return;
+			// Nothing is selected while the settings are disabled (Mono still validates their boxes).
+			if( _nowRead || !groupBoxSettings.Enabled ) return;
 			// The only path from the settings controls to the preview's active button.
 			ucMacroPreview1.SetNewMacro( toMacroLine(), true );
 			_dartyFlag = true;
