@@ -360,7 +360,7 @@ namespace Tests
         {
             var steps = Ui.Get<System.Collections.IEnumerable>(Model("Macro", "+16 *{う} w100 s-120 t M2 -16"), "Steps").Cast<object>()
                 .Select(step => Ui.Get<object>(step, "Command") + ":" + Ui.Get<string>(step, "Value")).ToArray();
-            Assert.AreEqual(new[] { "KeyDown:16", "DirectInput:{う}", "Wait:100", "MouseWheel:-120", "TouchGourdOnOff:", "Unknown:2", "KeyUP:16" }, steps);
+            Assert.AreEqual(new[] { "KeyDown:16", "DirectInput:{う}", "Wait:100", "MouseWheel:-120", "TouchGuardOnOff:", "Unknown:2", "KeyUP:16" }, steps);
 
             var path = Ui.Get<System.Collections.IEnumerable>(Model("Macro", @"!C:\My Files\a b.txt"), "Steps").Cast<object>().Single();
             Assert.AreEqual("FileOpen", Ui.Get<object>(path, "Command").ToString());

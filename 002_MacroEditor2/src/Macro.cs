@@ -39,7 +39,7 @@ namespace MacroEditor2 {
         case '*': step.Command = MacroCommandType.DirectInput; break;
         case 'w': step.Command = MacroCommandType.Wait; break;
         case 's': step.Command = MacroCommandType.MouseWheel; break;
-        case 't': step.Command = MacroCommandType.TouchGourdOnOff; break;
+        case 't': step.Command = MacroCommandType.TouchGuardOnOff; break;
         case '!': step.Command = MacroCommandType.FileOpen; break;
         case '?': step.Command = MacroCommandType.MacroChange; break;
       }

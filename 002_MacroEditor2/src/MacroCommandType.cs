@@ -15,7 +15,7 @@ namespace MacroEditor2 {
     FileOpen,
     MacroChange,
     MouseWheel,
-    TouchGourdOnOff,
+    TouchGuardOnOff,
 
     Unknown = 9999
   }

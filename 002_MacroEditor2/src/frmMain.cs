@@ -4,7 +4,7 @@
  * border, size, type and up to five hotkeys are copied into the controls with _nowRead set, so the
  * change handlers they fire do not echo the values back. Every later user edit goes through
  * updateMacro, which rebuilds one comma-separated line from the controls, hands it to the preview
- * and sets _dartyFlag. New, Open and closing the form all go through saveCheck, which asks to save
+ * and sets _dirtyFlag. New, Open and closing the form all go through saveCheck, which asks to save
  * while that flag is set and lets the action continue only once it is clear.
  */
 using System;
@@ -38,7 +38,7 @@ namespace MacroEditor2
 		/// Unsaved-changes flag: set by edits, cleared by a completed save, a successful open, or
 		/// "No" in saveCheck.
 		/// </summary>
-		private bool _dartyFlag;
+		private bool _dirtyFlag;
 		private int _baseButtonSize = 48;
 
 		public frmMain()
@@ -135,13 +135,13 @@ namespace MacroEditor2
 			// Assigning the value fires updownColumns_ValueChanged, which writes the same count
 			// back to the preview.
 			updownColumns.Value = newColumns;
-			_dartyFlag = true;
+			_dirtyFlag = true;
 		}
 
 		private void updownColumns_ValueChanged(object sender, System.EventArgs e)
 		{
 			ucMacroPreview1.Columns = (int)(updownColumns.Value);
-			_dartyFlag = true;
+			_dirtyFlag = true;
 		}
 
 		private void comboBoxType_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -156,39 +156,39 @@ namespace MacroEditor2
 				case 4:
 				case 5:
 				case 7:
-					setMacroEdior(0, true, "Hotkey");
-					setMacroEdior(1, false, "Hotkey");
-					setMacroEdior(2, false, "Hotkey");
-					setMacroEdior(3, false, "Hotkey");
-					setMacroEdior(4, false, "Hotkey");
+					setMacroEditor(0, true, "Hotkey");
+					setMacroEditor(1, false, "Hotkey");
+					setMacroEditor(2, false, "Hotkey");
+					setMacroEditor(3, false, "Hotkey");
+					setMacroEditor(4, false, "Hotkey");
 					break;
 				case 2:
-					setMacroEdior(0, true, "Hotkey(Up)");
-					setMacroEdior(1, true, "Hotkey(Down)");
-					setMacroEdior(2, false, "Hotkey");
-					setMacroEdior(3, false, "Hotkey");
-					setMacroEdior(4, false, "Hotkey");
+					setMacroEditor(0, true, "Hotkey(Up)");
+					setMacroEditor(1, true, "Hotkey(Down)");
+					setMacroEditor(2, false, "Hotkey");
+					setMacroEditor(3, false, "Hotkey");
+					setMacroEditor(4, false, "Hotkey");
 					break;
 				case 3:
-					setMacroEdior(0, true, "Hotkey(Left)");
-					setMacroEdior(1, true, "Hotkey(Right)");
-					setMacroEdior(2, false, "Hotkey");
-					setMacroEdior(3, false, "Hotkey");
-					setMacroEdior(4, false, "Hotkey");
+					setMacroEditor(0, true, "Hotkey(Left)");
+					setMacroEditor(1, true, "Hotkey(Right)");
+					setMacroEditor(2, false, "Hotkey");
+					setMacroEditor(3, false, "Hotkey");
+					setMacroEditor(4, false, "Hotkey");
 					break;
 				case 6:
-					setMacroEdior(0, true, "Hotkey(Push)");
-					setMacroEdior(1, true, "Hotkey(Left)");
-					setMacroEdior(2, true, "Hotkey(Up)");
-					setMacroEdior(3, true, "Hotkey(Right)");
-					setMacroEdior(4, true, "Hotkey(Down)");
+					setMacroEditor(0, true, "Hotkey(Push)");
+					setMacroEditor(1, true, "Hotkey(Left)");
+					setMacroEditor(2, true, "Hotkey(Up)");
+					setMacroEditor(3, true, "Hotkey(Right)");
+					setMacroEditor(4, true, "Hotkey(Down)");
 					break;
 				case 8:
-					setMacroEdior(0, false, "Hotkey(Push)");
-					setMacroEdior(1, false, "Hotkey(Left)");
-					setMacroEdior(2, false, "Hotkey(Up)");
-					setMacroEdior(3, false, "Hotkey(Right)");
-					setMacroEdior(4, false, "Hotkey(Down)");
+					setMacroEditor(0, false, "Hotkey(Push)");
+					setMacroEditor(1, false, "Hotkey(Left)");
+					setMacroEditor(2, false, "Hotkey(Up)");
+					setMacroEditor(3, false, "Hotkey(Right)");
+					setMacroEditor(4, false, "Hotkey(Down)");
 					ucSwithTo.Visible = true;
 					break;
 			}
@@ -197,7 +197,7 @@ namespace MacroEditor2
 			updateMacro();
 		}
 
-		private void setMacroEdior(int index, bool enabled, string title)
+		private void setMacroEditor(int index, bool enabled, string title)
 		{
 			this.hotkeyinputs[index].Visible = enabled;
 			this.hotkeyinputs[index].Text = title;
@@ -260,7 +260,7 @@ namespace MacroEditor2
 			if( _nowRead || !groupBoxSettings.Enabled ) return;
 			// The only path from the settings controls to the preview's active button.
 			ucMacroPreview1.SetNewMacro( toMacroLine(), true );
-			_dartyFlag = true;
+			_dirtyFlag = true;
 		}
 
 		private void updownWidth_ValueChanged(object sender, System.EventArgs e)
@@ -329,13 +329,13 @@ namespace MacroEditor2
 		private void buttonAddButton_Click(object sender, System.EventArgs e)
 		{
 			ucMacroPreview1.InsertButton();
-			_dartyFlag = true;
+			_dirtyFlag = true;
 		}
 
 		private void buttonRemoveButton_Click(object sender, System.EventArgs e)
 		{
 			ucMacroPreview1.RemoveActiveButton();
-			_dartyFlag = true;
+			_dirtyFlag = true;
 		}
 
 		private void buttonOpen_Click(object sender, System.EventArgs e)
@@ -348,14 +348,14 @@ namespace MacroEditor2
 			{
 				try
 				{
-					// If this throws, the message is shown and _dartyFlag keeps its previous
+					// If this throws, the message is shown and _dirtyFlag keeps its previous
 					// value.
 					ucMacroPreview1.ReadKeymap(new KeymapFile(openFileDialog1.FileName));
 					updownColumns.Value = ucMacroPreview1.Columns;
 					updownSize.Value = ucMacroPreview1.ButtonSize;
 					// Cleared last, because setting updownColumns fires
 					// updownColumns_ValueChanged, which sets the flag.
-					_dartyFlag = false;
+					_dirtyFlag = false;
 				}
 				catch (System.Exception ex)
 				{
@@ -372,13 +372,13 @@ namespace MacroEditor2
 				{
 					using (StreamWriter sw = new StreamWriter(saveFileDialog1.FileName))
 					{
-						string macroStr = ucMacroPreview1.ToKeymapFormatedString();
+						string macroStr = ucMacroPreview1.ToKeymapFormattedString();
 
 						sw.Write(macroStr);
 						sw.Close();
 						// Reached only after the write succeeded; an exception leaves the flag
 						// set, so saveCheck still blocks.
-						_dartyFlag = false;
+						_dirtyFlag = false;
 					}
 				}
 				catch (System.Exception ex)
@@ -404,12 +404,12 @@ namespace MacroEditor2
 			updownColumns.Value = 2;
 			updownSize.Value = 48;
 			// Cleared last, because setting updownColumns sets the flag.
-			_dartyFlag = false;
+			_dirtyFlag = false;
 		}
 
 		private bool saveCheck()
 		{
-			if (_dartyFlag)
+			if (_dirtyFlag)
 			{
 				// Cancel is the default button and leaves the flag set. Yes runs the save handler,
 				// which clears the flag only if the save dialog is confirmed and the write
@@ -422,7 +422,7 @@ namespace MacroEditor2
 						buttonSave.PerformClick();
 						break;
 					case System.Windows.Forms.DialogResult.No:
-						_dartyFlag = false;
+						_dirtyFlag = false;
 						break;
 					default:
 						break;
@@ -430,12 +430,12 @@ namespace MacroEditor2
 			}
 			// True lets the caller proceed: nothing was unsaved, it was saved, or it was
 			// discarded.
-			return !_dartyFlag;
+			return !_dirtyFlag;
 		}
 
 		private void updownSize_ValueChanged(object sender, EventArgs e)
 		{
-			// Resizes the preview without setting _dartyFlag.
+			// Resizes the preview without setting _dirtyFlag.
 			if (_nowRead) return;
 			ucMacroPreview1.ButtonSize = (int)updownSize.Value;
 		}

@@ -280,7 +280,7 @@ namespace MacroEditor2 {
     /// キーマップ内容取得
     /// </summary>
     /// <returns>ボタン配置状態のわかるフォーマットされたテキスト</returns>
-    public string ToKeymapFormatedString() {
+    public string ToKeymapFormattedString() {
       // Produces the same text as ToKeymapStrings, but replays the layout walk and adds an empty
       // line each time the cursor wraps to a new row.
       string retstr = string.Format("{0},{1}\r\n", this._columns, this._buttonSize);
