@@ -110,13 +110,13 @@ namespace Tests
 
             // Two fingers: the second one's state, X and Y 14 bytes further on.
             touches.Clear();
-            raw.TaregetClassName = "CubeMixPlusRawInputParser";
+            raw.TargetClassName = "CubeMixPlusRawInputParser";
             raw.ProcessMessage(Stand.RawInput(IntPtr.Zero, 0, 1, 0, 100, 0, 0, 0, 200, 0, 0, 0, 0, 0, 0, 0, 1, 0, 44, 1, 0, 0, 88, 1));
             Assert.AreEqual(new[] { "0:1:100:200", "1:1:300:344" }, touches.Select(t => t.ContactId + ":" + t.Status + ":" + t.XData + ":" + t.YData).ToArray());
 
             // Surface Pro 4: the second finger 20 bytes on, when the count at byte 204 says two.
             touches.Clear();
-            raw.TaregetClassName = "SurfacePro4RawInputParser";
+            raw.TargetClassName = "SurfacePro4RawInputParser";
             var report = new byte[212];
             report[4] = report[24] = 1;
             report[8] = 100;
@@ -127,7 +127,7 @@ namespace Tests
 
             // One byte each for the report id and its copy, then state, contact, X and Y.
             touches.Clear();
-            raw.TaregetClassName = "VaioZRawInputParser";
+            raw.TargetClassName = "VaioZRawInputParser";
             raw.ProcessMessage(Stand.RawInput(IntPtr.Zero, 0, 0, 0, 1, 1, 0, 0x34, 0x12, 0, 0, 0x78, 0x06));
             Assert.AreEqual(new[] { "1:1:4660:1656" }, touches.Select(t => t.ContactId + ":" + t.Status + ":" + t.XData + ":" + t.YData).ToArray());
         }

@@ -9,13 +9,13 @@ namespace TouchKeyboard
         public TouchInputReport[] Parse(ref byte[] RawHID)
         {
             List<TouchInputReport> parsedTouchInputReport = new List<TouchInputReport>();
-            int cb = Marshal.SizeOf(typeof(TouchInputReportLaw));
+            int cb = Marshal.SizeOf(typeof(TouchInputReportRaw));
             IntPtr ptr = IntPtr.Zero;
             try
             {
                 ptr = Marshal.AllocHGlobal(cb);
                 Marshal.Copy(RawHID, 0, ptr, cb);
-                TouchInputReportLaw structLaw = (TouchInputReportLaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportLaw));
+                TouchInputReportRaw structLaw = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
                 TouchInputReport IR = new TouchInputReport();
                 if ((structLaw.state1 & 1) == 0)
                 {
@@ -79,55 +79,55 @@ namespace TouchKeyboard
         }
 
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
-        private struct TouchInputReportLaw
+        private struct TouchInputReportRaw
         {
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny0;
+            public byte dummy0;
             // First Finger
             [MarshalAs(UnmanagedType.U1)]
             public byte state1;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny1;
+            public byte dummy1;
             [MarshalAs(UnmanagedType.U2)]
             public short X1;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny2;
+            public byte dummy2;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny3;
+            public byte dummy3;
             [MarshalAs(UnmanagedType.U2)]
             public short Y1;
 
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny4;
+            public byte dummy4;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny5;
+            public byte dummy5;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny6;
+            public byte dummy6;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny7;
+            public byte dummy7;
 
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny8;
+            public byte dummy8;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny9;
+            public byte dummy9;
             // Second Finger
             [MarshalAs(UnmanagedType.U1)]
             public byte state2;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny10;
+            public byte dummy10;
             [MarshalAs(UnmanagedType.U2)]
             public short X2;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny11;
+            public byte dummy11;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny12;
+            public byte dummy12;
             [MarshalAs(UnmanagedType.U2)]
             public short Y2;
 
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny13;
+            public byte dummy13;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny14;
+            public byte dummy14;
         }
     }
 }

@@ -256,20 +256,20 @@ namespace TouchKeyboard
     class MatebookRawInputParser : IRawInputParser
     {
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
-        struct TouchInputReportLaw
+        struct TouchInputReportRaw
         {
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny0;
+            public byte dummy0;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny3;
+            public byte dummy3;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny5;
+            public byte dummy5;
             [MarshalAs(UnmanagedType.U1)]
             public byte bStatus;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny9;
+            public byte dummy9;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny11;
+            public byte dummy11;
             [MarshalAs(UnmanagedType.U2)]
             public short wXData;
             [MarshalAs(UnmanagedType.U2)]
@@ -278,9 +278,9 @@ namespace TouchKeyboard
             [MarshalAs(UnmanagedType.U1)]
             public byte bStatus2;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny19;
+            public byte dummy19;
             [MarshalAs(UnmanagedType.U1)]
-            public byte dummny21;
+            public byte dummy21;
             [MarshalAs(UnmanagedType.U2)]
             public short wXData2;
             [MarshalAs(UnmanagedType.U2)]
@@ -316,7 +316,7 @@ namespace TouchKeyboard
         {
             List<TouchInputReport> result = new List<TouchInputReport>();
             {
-                int iSize = Marshal.SizeOf(typeof(TouchInputReportLaw));
+                int iSize = Marshal.SizeOf(typeof(TouchInputReportRaw));
 
                 IntPtr pBuffer = IntPtr.Zero;
 
@@ -324,7 +324,7 @@ namespace TouchKeyboard
                 {
                     pBuffer = Marshal.AllocHGlobal(iSize);
                     Marshal.Copy(RawHID, 1 - 1, pBuffer, iSize);
-                    var raw = (TouchInputReportLaw)Marshal.PtrToStructure(pBuffer, typeof(TouchInputReportLaw));
+                    var raw = (TouchInputReportRaw)Marshal.PtrToStructure(pBuffer, typeof(TouchInputReportRaw));
 
                     TouchInputReport report = new TouchInputReport();
                     if ((raw.bStatus & 0x01) == 0)

@@ -8,55 +8,55 @@ namespace TouchKeyboard
     internal class EnvXx36013bdRawInputParser : IRawInputParser
     {
         [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
-        private struct TouchInputReportLaw
+        private struct TouchInputReportRaw
         {
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny0; // uint8  
+            public Byte dummy0; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny1; // uint8  
+            public Byte dummy1; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
             public Byte state1; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny2; // uint8  
+            public Byte dummy2; // uint8  
 
             [MarshalAs(UnmanagedType.U2)]
             public short X1; // uint16  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny3; // uint8  
+            public Byte dummy3; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny4; // uint8  
+            public Byte dummy4; // uint8  
 
             [MarshalAs(UnmanagedType.U2)]
             public short Y1; // uint16  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny5; // uint8  
+            public Byte dummy5; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny6; // uint8  
+            public Byte dummy6; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny7; // uint8  
+            public Byte dummy7; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
             public Byte state2; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny8; // uint8  
+            public Byte dummy8; // uint8  
 
             [MarshalAs(UnmanagedType.U2)]
             public short X2; // uint16  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny9; // uint8  
+            public Byte dummy9; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny10; // uint8  
+            public Byte dummy10; // uint8  
 
             [MarshalAs(UnmanagedType.U2)]
             public short Y2; // uint16  
@@ -73,13 +73,13 @@ namespace TouchKeyboard
         public TouchInputReport[] Parse(ref Byte[] RawHID)
         {
             List<TouchInputReport> TouchInputReports = new List<TouchInputReport>();
-            var size = Marshal.SizeOf(typeof(TouchInputReportLaw));
+            var size = Marshal.SizeOf(typeof(TouchInputReportRaw));
             IntPtr ptr = IntPtr.Zero;
             try
             {
                 ptr = Marshal.AllocHGlobal(size);
                 Marshal.Copy(RawHID, 0, ptr, size);
-                TouchInputReportLaw w = (TouchInputReportLaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportLaw));
+                TouchInputReportRaw w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
                 TouchInputReport f = new TouchInputReport();
 
                 if (w.state1 == 0)
@@ -148,22 +148,22 @@ namespace TouchKeyboard
         private struct TouchInputReportRaw
         {
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny0; // uint8  
+            public Byte dummy0; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny1; // uint8  
+            public Byte dummy1; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny2; // uint8  
+            public Byte dummy2; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
             public Byte state0; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny3; // uint8  
+            public Byte dummy3; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny4; // uint8  
+            public Byte dummy4; // uint8  
 
             [MarshalAs(UnmanagedType.U2)]
             public short X1; // uint16  
@@ -172,13 +172,13 @@ namespace TouchKeyboard
             public short Y1; // uint16  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny5; // uint8  
+            public Byte dummy5; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
             public Byte state1; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny6; // uint8  
+            public Byte dummy6; // uint8  
 
             [MarshalAs(UnmanagedType.U2)]
             public short X2; // uint16  
@@ -257,13 +257,13 @@ namespace TouchKeyboard
     internal class WacomCintiqPro13RawInputParser : IRawInputParser
     {
         [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
-        private struct TouchInputReportLaw
+        private struct TouchInputReportRaw
         {
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny0; // uint8  
+            public Byte dummy0; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny1; // uint8  
+            public Byte dummy1; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
             public Byte ContactID; // uint8  
@@ -272,10 +272,10 @@ namespace TouchKeyboard
             public Byte State1; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny2; // uint8  
+            public Byte dummy2; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny3; // uint8  
+            public Byte dummy3; // uint8  
 
             [MarshalAs(UnmanagedType.U2)]
             public short X1; // uint16  
@@ -284,19 +284,19 @@ namespace TouchKeyboard
             public short Y1; // uint16 
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny4; // uint8  
+            public Byte dummy4; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny5; // uint8  
+            public Byte dummy5; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny6; // uint8  
+            public Byte dummy6; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
             public Byte State2; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny7; // uint8  
+            public Byte dummy7; // uint8  
 
             [MarshalAs(UnmanagedType.U2)]
             public short X2; // uint16  
@@ -314,13 +314,13 @@ namespace TouchKeyboard
         public TouchInputReport[] Parse(ref Byte[] RawHID)
         {
             List<TouchInputReport> TouchInputReports = new List<TouchInputReport>();
-            var size = Marshal.SizeOf(typeof(TouchInputReportLaw));
+            var size = Marshal.SizeOf(typeof(TouchInputReportRaw));
             IntPtr ptr = IntPtr.Zero;
             try
             {
                 ptr = Marshal.AllocHGlobal(size);
                 Marshal.Copy(RawHID, 0, ptr, size);
-                TouchInputReportLaw w = (TouchInputReportLaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportLaw));
+                TouchInputReportRaw w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
                 TouchInputReport f = new TouchInputReport();
 
                 if ((w.State1 & 1) == 0)
@@ -372,16 +372,16 @@ namespace TouchKeyboard
     internal class RaytrektabDGD08IWPRawInputParser : IRawInputParser
     {
         [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
-        private struct TouchInputReportLaw
+        private struct TouchInputReportRaw
         {
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny0; // uint8  
+            public Byte dummy0; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
             public Byte State1; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny1; // uint8  
+            public Byte dummy1; // uint8  
 
             [MarshalAs(UnmanagedType.U2)]
             public short X1; // uint16  
@@ -390,22 +390,22 @@ namespace TouchKeyboard
             public short Y1; // uint16 
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny2; // uint8  
+            public Byte dummy2; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny3; // uint8  
+            public Byte dummy3; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny4; // uint8  
+            public Byte dummy4; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny5; // uint8  
+            public Byte dummy5; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
             public Byte State2; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny6; // uint8  
+            public Byte dummy6; // uint8  
 
             [MarshalAs(UnmanagedType.U2)]
             public short X2; // uint16  
@@ -423,13 +423,13 @@ namespace TouchKeyboard
         public TouchInputReport[] Parse(ref Byte[] RawHID)
         {
             List<TouchInputReport> TouchInputReports = new List<TouchInputReport>();
-            var size = Marshal.SizeOf(typeof(TouchInputReportLaw));
+            var size = Marshal.SizeOf(typeof(TouchInputReportRaw));
             IntPtr ptr = IntPtr.Zero;
             try
             {
                 ptr = Marshal.AllocHGlobal(size);
                 Marshal.Copy(RawHID, 0, ptr, size);
-                TouchInputReportLaw w = (TouchInputReportLaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportLaw));
+                TouchInputReportRaw w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
                 TouchInputReport f = new TouchInputReport();
 
                 if ((w.State1 & 1) == 0)
@@ -481,10 +481,10 @@ namespace TouchKeyboard
     internal class ThinkpadHelixRawInputParser : IRawInputParser
     {
         [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
-        private struct TouchInputReportLaw
+        private struct TouchInputReportRaw
         {
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny0; // uint8  
+            public Byte dummy0; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
             public Byte state1; // uint8  
@@ -492,26 +492,26 @@ namespace TouchKeyboard
             [MarshalAs(UnmanagedType.U2)]
             public short X1; // uint16  
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny1; // uint8  
+            public Byte dummy1; // uint8  
 
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny2; // uint8  
+            public Byte dummy2; // uint8  
 
             [MarshalAs(UnmanagedType.U2)]
             public short Y1; // uint16 
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny3; // uint8  
+            public Byte dummy3; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny4; // uint8  
+            public Byte dummy4; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny5; // uint8  
+            public Byte dummy5; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny6; // uint8  
+            public Byte dummy6; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
             public Byte state2; // uint8  
@@ -520,10 +520,10 @@ namespace TouchKeyboard
             public short X2; // uint16 
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny7; // uint8  
+            public Byte dummy7; // uint8  
 
             [MarshalAs(UnmanagedType.U1)]
-            public Byte dummny8; // uint8  
+            public Byte dummy8; // uint8  
 
             [MarshalAs(UnmanagedType.U2)]
             public short Y2; // uint16 
@@ -539,13 +539,13 @@ namespace TouchKeyboard
         public TouchInputReport[] Parse(ref Byte[] RawHID)
         {
             List<TouchInputReport> TouchInputReports = new List<TouchInputReport>();
-            var size = Marshal.SizeOf(typeof(TouchInputReportLaw));
+            var size = Marshal.SizeOf(typeof(TouchInputReportRaw));
             IntPtr ptr = IntPtr.Zero;
             try
             {
                 ptr = Marshal.AllocHGlobal(size);
                 Marshal.Copy(RawHID, 0, ptr, size);
-                TouchInputReportLaw w = (TouchInputReportLaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportLaw));
+                TouchInputReportRaw w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
                 TouchInputReport f = new TouchInputReport();
 
                 if ((w.state1 & 1) == 0)

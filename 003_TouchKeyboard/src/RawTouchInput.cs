@@ -69,13 +69,13 @@ namespace TouchKeyboard
                 hwndTarget = hwnd
             };
             RegisterRawInputDevices(new[] { device }, 1, (uint)Marshal.SizeOf(typeof(RAWINPUTDEVICE)));
-            TaregetClassName = targetClassName;
+            TargetClassName = targetClassName;
         }
 
         /// <summary>
         /// The parser's class name in this assembly; a name no class holds leaves no parser.
         /// </summary>
-        public string TaregetClassName
+        public string TargetClassName
         {
             get { return _targetClassName; }
             set

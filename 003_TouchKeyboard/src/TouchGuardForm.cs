@@ -56,7 +56,7 @@ namespace TouchKeyboard
 
             _mainForm = new ButtonForm();
             _mainForm.OnChangeHide += new ButtonForm.ChangeHide(_mainForm_OnChangeHide);
-            _mainForm.TouchGurdForm = this;
+            _mainForm.TouchGuardForm = this;
             _mainForm.ShowInTaskbar = Setting.Instance.ShowInTaskbar;
             _mainForm.Show(this);
 

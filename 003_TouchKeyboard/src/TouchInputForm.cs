@@ -31,7 +31,7 @@ namespace TouchKeyboard
             {
                 return;
             }
-            this.RaiseOnRowTouch(e);
+            this.RaiseOnRawTouch(e);
             Point location = new Point();
             Rectangle bounds;
             switch (SystemInformation.ScreenOrientation)
@@ -94,7 +94,7 @@ namespace TouchKeyboard
             point2 = base.PointToClient(location);
             TouchEventArgs args = new TouchEventArgs {
                 Location = point2,
-                ConntactID = e.TouchReport.ContactId
+                ContactID = e.TouchReport.ContactId
             };
             if (!this.isUseMultiTouch && (e.TouchReport.ContactId != 0))
             {
@@ -126,7 +126,7 @@ namespace TouchKeyboard
                         OldLocation = new Point(data.LastTouchX, data.LastTouchY),
                         XMove = data.LastTouchX - point2.X,
                         YMove = data.LastTouchY - point2.Y,
-                        ConntactID = e.TouchReport.ContactId
+                        ContactID = e.TouchReport.ContactId
                     };
                     data.LastTouchY = point2.Y;
                     data.LastTouchX = point2.X;
@@ -156,11 +156,11 @@ namespace TouchKeyboard
             base.ResumeLayout(false);
         }
 
-        private void RaiseOnRowTouch(RawTouchInput.TouchEventArgs e)
+        private void RaiseOnRawTouch(RawTouchInput.TouchEventArgs e)
         {
-            if (this.OnRowTouch != null)
+            if (this.OnRawTouch != null)
             {
-                this.OnRowTouch(e);
+                this.OnRawTouch(e);
             }
         }
 
@@ -223,7 +223,7 @@ namespace TouchKeyboard
                 }
                 if (value)
                 {
-                    this._rawInput.TaregetClassName = this.TargetClassName;
+                    this._rawInput.TargetClassName = this.TargetClassName;
                     this._rawInput.OnRawTouch -= new RawTouchInput.TouchEvent(this._raw_OnRawTouch);
                     this._rawInput.OnRawTouchError -= new RawTouchInput.TouchErrorEvent(this._rawInput_OnRawTouchError);
                     this._rawInput.OnRawTouch += new RawTouchInput.TouchEvent(this._raw_OnRawTouch);
@@ -238,7 +238,7 @@ namespace TouchKeyboard
             }
         }
 
-        public event RowTouch OnRowTouch;
+        public event RawTouch OnRawTouch;
 
         public event TouchDown OnTouchDown;
 
@@ -261,7 +261,7 @@ namespace TouchKeyboard
             return null;
         }
 
-        public delegate void RowTouch(RawTouchInput.TouchEventArgs e);
+        public delegate void RawTouch(RawTouchInput.TouchEventArgs e);
 
         public delegate void TouchDown(TouchEventArgs e);
 
@@ -274,7 +274,7 @@ namespace TouchKeyboard
         public class TouchEventArgs : EventArgs
         {
             public Point Location;
-            public int ConntactID;
+            public int ContactID;
             public Control TouchControl;
 
             public int X
