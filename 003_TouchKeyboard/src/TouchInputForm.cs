@@ -38,35 +38,29 @@ namespace TouchKeyboard
             {
                 case ScreenOrientation.Angle90:
                 {
-                    bounds = Screen.PrimaryScreen.Bounds;
-                    int height = bounds.Height;
-                    bounds = Screen.PrimaryScreen.Bounds;
-                    int width = bounds.Width;
-                    double num2 = ((double) height) / this.TouchXMax;
-                    double num3 = ((double) width) / this.TouchYMax;
-                    location = new Point((int) ((this.TouchYMax - e.TouchReport.YData) * num3), (int) (e.TouchReport.XData * num2));
+                    int height = Screen.PrimaryScreen.Bounds.Height;
+                    int width = Screen.PrimaryScreen.Bounds.Width;
+                    double scaleX = height / this.TouchXMax;
+                    double scaleY = width / this.TouchYMax;
+                    location = new Point((int) ((this.TouchYMax - e.TouchReport.YData) * scaleY), (int) (e.TouchReport.XData * scaleX));
                     break;
                 }
                 case ScreenOrientation.Angle270:
                 {
-                    bounds = Screen.PrimaryScreen.Bounds;
-                    int height = bounds.Height;
-                    bounds = Screen.PrimaryScreen.Bounds;
-                    int width = bounds.Width;
-                    double num2 = ((double) height) / this.TouchXMax;
-                    double num3 = ((double) width) / this.TouchYMax;
-                    location = new Point((int) (e.TouchReport.YData * num3), (int) ((this.TouchXMax - e.TouchReport.XData) * num2));
+                    int height = Screen.PrimaryScreen.Bounds.Height;
+                    int width = Screen.PrimaryScreen.Bounds.Width;
+                    double scaleX = height / this.TouchXMax;
+                    double scaleY = width / this.TouchYMax;
+                    location = new Point((int) (e.TouchReport.YData * scaleY), (int) ((this.TouchXMax - e.TouchReport.XData) * scaleX));
                     break;
                 }
                 case ScreenOrientation.Angle180:
                 {
-                    bounds = Screen.PrimaryScreen.Bounds;
-                    int width = bounds.Width;
-                    bounds = Screen.PrimaryScreen.Bounds;
-                    int height = bounds.Height;
-                    double num2 = ((double) width) / this.TouchXMax;
-                    double num3 = ((double) height) / this.TouchYMax;
-                    location = new Point((int) ((this.TouchXMax - e.TouchReport.XData) * num2), (int) ((this.TouchYMax - e.TouchReport.YData) * num3));
+                    int width = Screen.PrimaryScreen.Bounds.Width;
+                    int height = Screen.PrimaryScreen.Bounds.Height;
+                    double scaleX = width / this.TouchXMax;
+                    double scaleY = height / this.TouchYMax;
+                    location = new Point((int) ((this.TouchXMax - e.TouchReport.XData) * scaleX), (int) ((this.TouchYMax - e.TouchReport.YData) * scaleY));
                     break;
                 }
                 default:
@@ -74,11 +68,9 @@ namespace TouchKeyboard
                     try
                     {
                         bounds = Screen.FromControl(this).Bounds;
-                        int width = bounds.Width;
-                        bounds = Screen.FromControl(this).Bounds;
-                        double num2 = ((double) width) / this.TouchXMax;
-                        double num3 = ((double) bounds.Height) / this.TouchYMax;
-                        location = new Point((int) (e.TouchReport.XData * num2), (int) (e.TouchReport.YData * num3));
+                        double scaleX = bounds.Width / this.TouchXMax;
+                        double scaleY = bounds.Height / this.TouchYMax;
+                        location = new Point((int) (e.TouchReport.XData * scaleX), (int) (e.TouchReport.YData * scaleY));
                     }
                     catch (Exception exception)
                     {
@@ -87,13 +79,10 @@ namespace TouchKeyboard
                     break;
             }
             bounds = Screen.FromControl(this).Bounds;
-            int num4 = bounds.X + location.X;
-            bounds = Screen.FromControl(this).Bounds;
-            location = new Point(num4, bounds.Y + location.Y);
-            Point point2 = new Point();
-            point2 = base.PointToClient(location);
+            location = new Point(bounds.X + location.X, bounds.Y + location.Y);
+            Point clientLocation = base.PointToClient(location);
             TouchEventArgs args = new TouchEventArgs {
-                Location = point2,
+                Location = clientLocation,
                 ContactID = e.TouchReport.ContactId
             };
             if (!this.isUseMultiTouch && (e.TouchReport.ContactId != 0))
@@ -110,27 +99,27 @@ namespace TouchKeyboard
                 if (!data.TouchState)
                 {
                     data.TouchState = true;
-                    data.LastTouchX = point2.X;
-                    data.LastTouchY = point2.Y;
+                    data.LastTouchX = clientLocation.X;
+                    data.LastTouchY = clientLocation.Y;
                     Control touchControl = this.GetTouchControl(location);
                     args.TouchControl = touchControl;
                     data.LastTouchControl = touchControl;
                     this.RaiseOnTouchDown(args);
                 }
-                else if ((point2.X != data.LastTouchX) || (point2.Y != data.LastTouchY))
+                else if ((clientLocation.X != data.LastTouchX) || (clientLocation.Y != data.LastTouchY))
                 {
                     args.TouchControl = data.LastTouchControl;
-                    TouchMoveEventArgs args2 = new TouchMoveEventArgs {
+                    TouchMoveEventArgs moveArgs = new TouchMoveEventArgs {
                         TouchControl = data.LastTouchControl,
-                        Location = point2,
+                        Location = clientLocation,
                         OldLocation = new Point(data.LastTouchX, data.LastTouchY),
-                        XMove = data.LastTouchX - point2.X,
-                        YMove = data.LastTouchY - point2.Y,
+                        XMove = data.LastTouchX - clientLocation.X,
+                        YMove = data.LastTouchY - clientLocation.Y,
                         ContactID = e.TouchReport.ContactId
                     };
-                    data.LastTouchY = point2.Y;
-                    data.LastTouchX = point2.X;
-                    this.RaiseOnTouchMove(args2);
+                    data.LastTouchY = clientLocation.Y;
+                    data.LastTouchX = clientLocation.X;
+                    this.RaiseOnTouchMove(moveArgs);
                 }
             }
             else if (e.TouchReport.Status == 0)
@@ -151,7 +140,7 @@ namespace TouchKeyboard
         private void InitializeComponent()
         {
             base.SuspendLayout();
-            base.ClientSize = new Size(0x327, 0x20c);
+            base.ClientSize = new Size(807, 524);
             base.Name = "TouchInputForm";
             base.ResumeLayout(false);
         }

@@ -31,7 +31,7 @@ namespace TouchKeyboard
             base.AutoScaleMode = AutoScaleMode.Font;
             base.BorderStyle = BorderStyle.FixedSingle;
             base.Name = "ucColorChoice";
-            base.Size = new Size(0x2e, 0x29);
+            base.Size = new Size(46, 41);
             base.MouseClick += new MouseEventHandler(this.ucColorChoice_MouseClick);
             base.ResumeLayout(false);
         }
