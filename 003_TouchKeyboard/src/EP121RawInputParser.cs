@@ -15,8 +15,7 @@ namespace TouchKeyboard
                 ptr = Marshal.AllocHGlobal(length);
                 Marshal.Copy(RawHIDData, 0, ptr, this.RawHidDataLength);
                 TouchInputReportEP121 reportep = (TouchInputReportEP121) Marshal.PtrToStructure(ptr, typeof(TouchInputReportEP121));
-                byte num2 = (byte) (reportep.StatusAndID & 1);
-                report.Status = num2;
+                report.Status = (byte) (reportep.StatusAndID & 1);
                 report.XData = reportep.wXData;
                 report.YData = reportep.wYData;
             }
@@ -34,7 +33,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x7ff0;
+                return 32752;
             }
         }
 
@@ -42,7 +41,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x7ff0;
+                return 32752;
             }
         }
 

@@ -34,7 +34,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x2580;
+                return 9600;
             }
         }
 
@@ -42,7 +42,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x1c10;
+                return 7184;
             }
         }
 
@@ -50,7 +50,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x1b;
+                return 27;
             }
         }
 

@@ -33,8 +33,8 @@ namespace TouchKeyboard
                         touchInputReport.Status = 1;
                     }
                     touchInputReport.ContactId = (byte)(((tpr.Status & 120) >> 3) - 1);
-                    touchInputReport.XData = (uint)tpr.wXData;
-                    touchInputReport.YData = (uint)tpr.wYData;
+                    touchInputReport.XData = tpr.wXData;
+                    touchInputReport.YData = tpr.wYData;
                     if (tpr.Status != 0)
                     {
                         parsedTouchInputReport.Add(touchInputReport);

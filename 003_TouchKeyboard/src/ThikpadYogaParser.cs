@@ -13,7 +13,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x74;
+                return 116;
             }
         }
 
@@ -21,7 +21,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0xdbc;
+                return 3516;
             }
         }
 
@@ -29,7 +29,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x7bc;
+                return 1980;
             }
         }
 

@@ -32,12 +32,12 @@ namespace TouchKeyboard
             // and the input must hold at least that many.
             int report_size = Marshal.SizeOf(typeof(TouchInputReportRaw));
 
-            IntPtr devicePointer = IntPtr.Zero;
+            IntPtr reportPointer = IntPtr.Zero;
             try
             {
-                devicePointer = Marshal.AllocHGlobal(report_size);
-                Marshal.Copy(RawHID, 0, devicePointer, report_size);
-                TouchInputReportRaw device_handle = (TouchInputReportRaw)Marshal.PtrToStructure(devicePointer, typeof(TouchInputReportRaw));
+                reportPointer = Marshal.AllocHGlobal(report_size);
+                Marshal.Copy(RawHID, 0, reportPointer, report_size);
+                TouchInputReportRaw rawReport = (TouchInputReportRaw)Marshal.PtrToStructure(reportPointer, typeof(TouchInputReportRaw));
 
                 // extract touch inputs
                 TouchInputReport temp;
@@ -45,7 +45,7 @@ namespace TouchKeyboard
                 // The first slot is always reported, with bit 0 of Status as touching (1) or
                 // lifted (0).
                 temp = new TouchInputReport();
-                if ((device_handle.Status & 0x1) == 0)
+                if ((rawReport.Status & 0x1) == 0)
                 {
                     temp.Status = 0;
                 }
@@ -54,19 +54,19 @@ namespace TouchKeyboard
                     temp.Status = 1;
                 }
                 temp.ContactId = _eventIndex;
-                temp.XData = device_handle.wXData;
-                temp.YData = device_handle.wYData;
+                temp.XData = rawReport.wXData;
+                temp.YData = rawReport.wYData;
                 reports.Add(temp);
 
                 // The second slot is reported only while bit 0 of Status2 is set, taking the id
                 // after the first slot's.
-                if ((device_handle.Status2 & 0x1) == 0x1)
+                if ((rawReport.Status2 & 0x1) == 0x1)
                 {
                     temp = new TouchInputReport();
                     temp.ContactId = (Byte)(_eventIndex + 1);
                     temp.Status = 1;
-                    temp.XData = device_handle.wXData2;
-                    temp.YData = device_handle.wYData2;
+                    temp.XData = rawReport.wXData2;
+                    temp.YData = rawReport.wYData2;
 
                     reports.Add(temp);
                 }
@@ -75,20 +75,20 @@ namespace TouchKeyboard
                 // second finger is still down and 0 if both are up. For example, with both fingers
                 // down and the first lifting, later reports label the first slot 1 and the second
                 // slot 2.
-                if ((device_handle.Status & 0x1) == 0 && (device_handle.Status2 & 0x1) == 0x1)
+                if ((rawReport.Status & 0x1) == 0 && (rawReport.Status2 & 0x1) == 0x1)
                 {
                     _eventIndex = 1;
                 }
-                else if ((device_handle.Status & 0x1) == 0 && (device_handle.Status2 & 0x1) == 0x0)
+                else if ((rawReport.Status & 0x1) == 0 && (rawReport.Status2 & 0x1) == 0x0)
                 {
                     _eventIndex = 0;
                 }
             }
             finally
             {
-                if (devicePointer != IntPtr.Zero)
+                if (reportPointer != IntPtr.Zero)
                 {
-                    Marshal.FreeHGlobal(devicePointer);
+                    Marshal.FreeHGlobal(reportPointer);
                 }
             }
 

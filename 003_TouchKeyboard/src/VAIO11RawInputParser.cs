@@ -11,7 +11,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x2e;
+                return 46;
             }
         }
 
@@ -19,7 +19,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x2580;
+                return 9600;
             }
         }
 
@@ -27,7 +27,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x1c20;
+                return 7200;
             }
         }
 

@@ -9,7 +9,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x2580;
+                return 9600;
             }
         }
 
@@ -35,11 +35,11 @@ namespace TouchKeyboard
             {
                 ptr = Marshal.AllocHGlobal(cb);
                 Marshal.Copy(RawHIDData, 0, ptr, RawHidDataLength);
-                TouchInputReportNTrig touchInputReport2 = (TouchInputReportNTrig)Marshal.PtrToStructure(ptr, typeof(TouchInputReportNTrig));
-                touchInputReport.Status = (byte)(touchInputReport2.bStatus & 1);
-                touchInputReport.ContactId = (byte)(touchInputReport2.ContactId & 1);
-                touchInputReport.XData = (uint)touchInputReport2.wXData;
-                touchInputReport.YData = (uint)touchInputReport2.wYData;
+                TouchInputReportNTrig rawReport = (TouchInputReportNTrig)Marshal.PtrToStructure(ptr, typeof(TouchInputReportNTrig));
+                touchInputReport.Status = (byte)(rawReport.bStatus & 1);
+                touchInputReport.ContactId = (byte)(rawReport.ContactId & 1);
+                touchInputReport.XData = rawReport.wXData;
+                touchInputReport.YData = rawReport.wYData;
             }
             finally
             {

@@ -15,30 +15,30 @@ namespace TouchKeyboard
             // The unmanaged struct size is 27 bytes; this matches RawHidDataLength.
             int report_size = Marshal.SizeOf(typeof(TouchInputReportNTrig));
 
-            IntPtr devicePointer = IntPtr.Zero;
+            IntPtr reportPointer = IntPtr.Zero;
 
-            TouchInputReportNTrig device_handle;
+            TouchInputReportNTrig rawReport;
 
             try
             {
-                devicePointer = Marshal.AllocHGlobal(report_size);
+                reportPointer = Marshal.AllocHGlobal(report_size);
                 // The caller must pass at least 27 bytes or Marshal.Copy throws; the finally block
                 // still frees the buffer.
-                Marshal.Copy(RawHIDData, 0, devicePointer, RawHidDataLength);
-                device_handle = (TouchInputReportNTrig)Marshal.PtrToStructure(devicePointer, typeof(TouchInputReportNTrig));
+                Marshal.Copy(RawHIDData, 0, reportPointer, RawHidDataLength);
+                rawReport = (TouchInputReportNTrig)Marshal.PtrToStructure(reportPointer, typeof(TouchInputReportNTrig));
 
                 // Only bit 0 is kept, so Status is always 0 or 1.
-                tempRawInput.Status = (byte)(device_handle.bStatus & 0x1);
+                tempRawInput.Status = (byte)(rawReport.bStatus & 0x1);
                 // The mask limits ContactId to 0 or 1, the two finger slots the keyboard tracks.
-                tempRawInput.ContactId = (byte)(device_handle.ContactId & 0x1);
-                tempRawInput.XData = device_handle.wXData;
-                tempRawInput.YData = device_handle.wYData;
+                tempRawInput.ContactId = (byte)(rawReport.ContactId & 0x1);
+                tempRawInput.XData = rawReport.wXData;
+                tempRawInput.YData = rawReport.wYData;
             }
             finally
             {
-                if (devicePointer != IntPtr.Zero)
+                if (reportPointer != IntPtr.Zero)
                 {
-                    Marshal.FreeHGlobal(devicePointer);
+                    Marshal.FreeHGlobal(reportPointer);
                 }
             }
 

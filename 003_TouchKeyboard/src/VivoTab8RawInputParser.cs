@@ -9,7 +9,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x7ff;
+                return 2047;
             }
         }
 
@@ -17,7 +17,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x7ff;
+                return 2047;
             }
         }
 
@@ -35,11 +35,11 @@ namespace TouchKeyboard
             {
                 ptr = Marshal.AllocHGlobal(cb);
                 Marshal.Copy(RawHIDData, 0, ptr, 11);
-                TouchInputReportLatitude10 touchInputReport2 = (TouchInputReportLatitude10)Marshal.PtrToStructure(ptr, typeof(TouchInputReportLatitude10));
-                touchInputReport.Status = touchInputReport2.bStatus;
-                touchInputReport.ContactId = touchInputReport2.ContactId;
-                touchInputReport.XData = touchInputReport2.wYData;
-                touchInputReport.YData = (uint)((long)MaxX - touchInputReport2.wXData);
+                TouchInputReportLatitude10 rawReport = (TouchInputReportLatitude10)Marshal.PtrToStructure(ptr, typeof(TouchInputReportLatitude10));
+                touchInputReport.Status = rawReport.bStatus;
+                touchInputReport.ContactId = rawReport.ContactId;
+                touchInputReport.XData = rawReport.wYData;
+                touchInputReport.YData = (uint)((long)MaxX - rawReport.wXData);
             }
             finally
             {

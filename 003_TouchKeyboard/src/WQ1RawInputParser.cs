@@ -11,7 +11,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x21e4;
+                return 8676;
             }
         }
 
@@ -19,7 +19,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x1530;
+                return 5424;
             }
         }
 
@@ -27,7 +27,7 @@ namespace TouchKeyboard
         {
             get
             {
-                return 0x13;
+                return 19;
             }
         }
 
@@ -42,8 +42,8 @@ namespace TouchKeyboard
                 Marshal.Copy(RawHID, 0, ptr, length);
                 TouchInputReportWQ1 reportwq = (TouchInputReportWQ1) Marshal.PtrToStructure(ptr, typeof(TouchInputReportWQ1));
                 TouchInputReport item = new TouchInputReport();
-                byte num2 = reportwq.Status;
-                if ((num2 & 1) == 0)
+                byte status = reportwq.Status;
+                if ((status & 1) == 0)
                 {
                     item.Status = 0;
                 }
@@ -60,8 +60,8 @@ namespace TouchKeyboard
                     item = new TouchInputReport {
                         ContactId = (byte) (reportwq.TouchID_2 - 1)
                     };
-                    num2 = reportwq.Status2;
-                    if ((num2 & 1) == 0)
+                    status = reportwq.Status2;
+                    if ((status & 1) == 0)
                     {
                         item.Status = 0;
                     }
