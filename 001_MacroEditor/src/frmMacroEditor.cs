@@ -84,11 +84,11 @@ namespace MacroEditor
 			string result = "";
 			KeyEventArgs macro = (KeyEventArgs)macroTextBox.Tag;
 			if ((macro.Modifiers & Keys.Alt) == Keys.Alt)
-				result = result + " +" + 18;
+				result = result + " +" + (int)Keys.Menu;
 			if ((macro.Modifiers & Keys.Shift) == Keys.Shift)
-				result = result + " +" + 16;
+				result = result + " +" + (int)Keys.ShiftKey;
 			if ((macro.Modifiers & Keys.Control) == Keys.Control)
-				result = result + " +" + 17;
+				result = result + " +" + (int)Keys.ControlKey;
 			if (macro.KeyCode != Keys.Menu && macro.KeyCode != Keys.ShiftKey && macro.KeyCode != Keys.ControlKey)
 				result = result + " +" + (int)macro.KeyCode;
 			
@@ -100,11 +100,11 @@ namespace MacroEditor
 				if (macro.KeyCode != Keys.Menu && macro.KeyCode != Keys.ShiftKey && macro.KeyCode != Keys.ControlKey)
 					result = result + " -" + (int)macro.KeyCode;
 				if ((macro.Modifiers & Keys.Control) == Keys.Control)
-					result = result + " -" + 17;
+					result = result + " -" + (int)Keys.ControlKey;
 				if ((macro.Modifiers & Keys.Shift) == Keys.Shift)
-					result = result + " -" + 16;
+					result = result + " -" + (int)Keys.ShiftKey;
 				if ((macro.Modifiers & Keys.Alt) == Keys.Alt)
-					result = result + " -" + 18;
+					result = result + " -" + (int)Keys.Menu;
 			}
 			
 			return result.Trim();

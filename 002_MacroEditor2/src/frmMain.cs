@@ -372,9 +372,7 @@ namespace MacroEditor2
 				{
 					using (StreamWriter sw = new StreamWriter(saveFileDialog1.FileName))
 					{
-						string macroStr = ucMacroPreview1.ToKeymapFormattedString();
-
-						sw.Write(macroStr);
+						sw.Write(ucMacroPreview1.ToKeymapFormattedString());
 						sw.Close();
 						// Reached only after the write succeeded; an exception leaves the flag
 						// set, so saveCheck still blocks.

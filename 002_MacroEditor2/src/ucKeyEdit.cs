@@ -239,7 +239,6 @@ namespace MacroEditor2 {
             }
             else {
                 var k0 = Keys.A;
-                _lastKey = (string)_lastKey;
 
                 if (checkBoxALT.Checked) { k0 |= Keys.Alt; }
                 if (checkBoxSHIFT.Checked) { k0 |= Keys.Shift; }

@@ -25,13 +25,13 @@ namespace TouchKeyboard
             [SecurityPermission(SecurityAction.Demand, Flags = SecurityPermissionFlag.UnmanagedCode)]
             get
             {
-                CreateParams ms_Param = base.CreateParams;
+                CreateParams cp = base.CreateParams;
                 //ダブルクリックを受け付けるフラグをクリア
-                ms_Param.ClassStyle &= ~0x0008;
+                cp.ClassStyle &= ~0x0008;
 
                 //クラス名を無効化
-                ms_Param.ClassName = null;
-                return ms_Param;
+                cp.ClassName = null;
+                return cp;
             }
         }
 
