@@ -15,36 +15,36 @@ namespace TouchKeyboard
             {
                 ptr = Marshal.AllocHGlobal(cb);
                 Marshal.Copy(RawHID, 0, ptr, cb);
-                TouchInputReportRaw structLaw = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
-                TouchInputReport IR = new TouchInputReport();
-                if ((structLaw.state1 & 1) == 0)
+                TouchInputReportRaw rawReport = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
+                TouchInputReport report = new TouchInputReport();
+                if ((rawReport.state1 & 1) == 0)
                 {
-                    IR.Status = 0;
+                    report.Status = 0;
                 }
                 else
                 {
-                    IR.Status = 1;
+                    report.Status = 1;
                 }
-                IR.ContactId = 0;
-                IR.XData = (uint)structLaw.X1;
-                IR.YData = (uint)structLaw.Y1;
-                parsedTouchInputReport.Add(IR);
+                report.ContactId = 0;
+                report.XData = (uint)rawReport.X1;
+                report.YData = (uint)rawReport.Y1;
+                parsedTouchInputReport.Add(report);
 
-                if (structLaw.state2 != 0)
+                if (rawReport.state2 != 0)
                 {
-                    IR = new TouchInputReport();
-                    IR.ContactId = 1;
-                    if ((structLaw.state2 & 1) == 0)
+                    report = new TouchInputReport();
+                    report.ContactId = 1;
+                    if ((rawReport.state2 & 1) == 0)
                     {
-                        IR.Status = 0;
+                        report.Status = 0;
                     }
                     else
                     {
-                        IR.Status = 1;
+                        report.Status = 1;
                     }
-                    IR.XData = (uint)structLaw.X2;
-                    IR.YData = (uint)structLaw.Y2;
-                    parsedTouchInputReport.Add(IR);
+                    report.XData = (uint)rawReport.X2;
+                    report.YData = (uint)rawReport.Y2;
+                    parsedTouchInputReport.Add(report);
                 }
             }
             finally

@@ -32,11 +32,11 @@ namespace TouchKeyboard
             {
                 ptrTouchInputReport = Marshal.AllocHGlobal(iSizeTouchInputReport);
                 Marshal.Copy(RawHIDData, 0, ptrTouchInputReport, 11);
-                TouchInputReportLatitude10 TouchInputReport_ = (TouchInputReportLatitude10)Marshal.PtrToStructure(ptrTouchInputReport, typeof(TouchInputReportLatitude10));
-                rep.Status = TouchInputReport_.bStatus;
-                rep.ContactId = TouchInputReport_.ContactId;
-                rep.XData = TouchInputReport_.wXData;
-                rep.YData = TouchInputReport_.wYData;
+                TouchInputReportLatitude10 rawReport = (TouchInputReportLatitude10)Marshal.PtrToStructure(ptrTouchInputReport, typeof(TouchInputReportLatitude10));
+                rep.Status = rawReport.bStatus;
+                rep.ContactId = rawReport.ContactId;
+                rep.XData = rawReport.wXData;
+                rep.YData = rawReport.wYData;
             }
             finally
             {

@@ -79,53 +79,53 @@ namespace TouchKeyboard
             {
                 ptr = Marshal.AllocHGlobal(size);
                 Marshal.Copy(RawHID, 0, ptr, size);
-                TouchInputReportRaw w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
-                TouchInputReport f = new TouchInputReport();
+                TouchInputReportRaw raw = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
+                TouchInputReport report = new TouchInputReport();
 
-                if (w.state1 == 0)
+                if (raw.state1 == 0)
                 {
-                    f.Status = 0;
+                    report.Status = 0;
                 }
                 else
                 {
-                    f.Status = 1;
+                    report.Status = 1;
                 }
-                f.ContactId = 0x00;
-                f.XData = (uint)w.X1;
-                f.YData = (uint)w.Y1;
+                report.ContactId = 0x00;
+                report.XData = (uint)raw.X1;
+                report.YData = (uint)raw.Y1;
 
-                TouchInputReports.Add(f);
+                TouchInputReports.Add(report);
 
-                if (w.state2 != 0)
+                if (raw.state2 != 0)
                 {
-                    f = new TouchInputReport();
-                    f.ContactId = 0x01;
-                    if (w.state2 == 0)
+                    report = new TouchInputReport();
+                    report.ContactId = 0x01;
+                    if (raw.state2 == 0)
                     {
-                        f.Status = 0;
+                        report.Status = 0;
                         lastState2State = false;
                     }
                     else
                     {
-                        f.Status = 1;
+                        report.Status = 1;
                         lastState2State = true;
                     }
 
-                    f.XData = (uint)w.X2;
-                    f.YData = (uint)w.Y2;
+                    report.XData = (uint)raw.X2;
+                    report.YData = (uint)raw.Y2;
 
-                    TouchInputReports.Add(f);
+                    TouchInputReports.Add(report);
                 }
                 else if (lastState2State)
                 {
-                    f = new TouchInputReport();
-                    f.ContactId = 0x01;
-                    f.Status = 0;
+                    report = new TouchInputReport();
+                    report.ContactId = 0x01;
+                    report.Status = 0;
 
-                    f.XData = 0;
-                    f.YData = 0;
+                    report.XData = 0;
+                    report.YData = 0;
 
-                    TouchInputReports.Add(f);
+                    TouchInputReports.Add(report);
                     lastState2State = false;
                 }
 
@@ -204,40 +204,40 @@ namespace TouchKeyboard
             {
                 ptr = Marshal.AllocHGlobal(size);
                 Marshal.Copy(RawHID, 0, ptr, size);
-                TouchInputReportRaw w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
-                TouchInputReport f = new TouchInputReport();
+                TouchInputReportRaw raw = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
+                TouchInputReport report = new TouchInputReport();
 
-                if ((w.state0 & 1) == 0)
+                if ((raw.state0 & 1) == 0)
                 {
-                    f.Status = 0;
+                    report.Status = 0;
                 }
                 else
                 {
-                    f.Status = 1;
+                    report.Status = 1;
                 }
-                f.ContactId = _eventIndex;
-                f.XData = (uint)w.X1;
-                f.YData = (uint)w.Y1;
+                report.ContactId = _eventIndex;
+                report.XData = (uint)raw.X1;
+                report.YData = (uint)raw.Y1;
 
-                TouchInputReports.Add(f);
+                TouchInputReports.Add(report);
 
-                if ((w.state1 & 1) == 1)
+                if ((raw.state1 & 1) == 1)
                 {
-                    f = new TouchInputReport();
-                    f.ContactId = (byte)(_eventIndex + 1);
-                    f.Status = 1;
+                    report = new TouchInputReport();
+                    report.ContactId = (byte)(_eventIndex + 1);
+                    report.Status = 1;
 
-                    f.XData = (uint)w.X2;
-                    f.YData = (uint)w.Y2;
+                    report.XData = (uint)raw.X2;
+                    report.YData = (uint)raw.Y2;
 
-                    TouchInputReports.Add(f);
+                    TouchInputReports.Add(report);
                 }
 
-                if ((w.state0 & 1) == 0 && (w.state1 & 1) == 1)
+                if ((raw.state0 & 1) == 0 && (raw.state1 & 1) == 1)
                 {
                     _eventIndex = 1;
                 }
-                else if ((w.state0 & 1) == 0 && (w.state1 & 1) == 0)
+                else if ((raw.state0 & 1) == 0 && (raw.state1 & 1) == 0)
                 {
                     _eventIndex = 0;
                 }
@@ -320,41 +320,41 @@ namespace TouchKeyboard
             {
                 ptr = Marshal.AllocHGlobal(size);
                 Marshal.Copy(RawHID, 0, ptr, size);
-                TouchInputReportRaw w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
-                TouchInputReport f = new TouchInputReport();
+                TouchInputReportRaw raw = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
+                TouchInputReport report = new TouchInputReport();
 
-                if ((w.State1 & 1) == 0)
+                if ((raw.State1 & 1) == 0)
                 {
-                    f.Status = 0;
+                    report.Status = 0;
                 }
                 else
                 {
-                    f.Status = 1;
+                    report.Status = 1;
                 }
-                f.ContactId = 0;
-                f.XData = (uint)w.X1;
-                f.YData = (uint)w.Y1;
+                report.ContactId = 0;
+                report.XData = (uint)raw.X1;
+                report.YData = (uint)raw.Y1;
 
-                TouchInputReports.Add(f);
+                TouchInputReports.Add(report);
 
-                if ((w.X2 != 0) || (w.Y2 != 0) || (w.State2 != 0))
+                if ((raw.X2 != 0) || (raw.Y2 != 0) || (raw.State2 != 0))
                 {
-                    f = new TouchInputReport();
-                    f.ContactId = 1;
+                    report = new TouchInputReport();
+                    report.ContactId = 1;
 
-                    if ((w.State2 & 1) == 0)
+                    if ((raw.State2 & 1) == 0)
                     {
-                        f.Status = 0;
+                        report.Status = 0;
                     }
                     else
                     {
-                        f.Status = 1;
+                        report.Status = 1;
                     }
 
-                    f.XData = (uint)w.X2;
-                    f.YData = (uint)w.Y2;
+                    report.XData = (uint)raw.X2;
+                    report.YData = (uint)raw.Y2;
 
-                    TouchInputReports.Add(f);
+                    TouchInputReports.Add(report);
                 }
             }
             finally
@@ -429,41 +429,41 @@ namespace TouchKeyboard
             {
                 ptr = Marshal.AllocHGlobal(size);
                 Marshal.Copy(RawHID, 0, ptr, size);
-                TouchInputReportRaw w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
-                TouchInputReport f = new TouchInputReport();
+                TouchInputReportRaw raw = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
+                TouchInputReport report = new TouchInputReport();
 
-                if ((w.State1 & 1) == 0)
+                if ((raw.State1 & 1) == 0)
                 {
-                    f.Status = 0;
+                    report.Status = 0;
                 }
                 else
                 {
-                    f.Status = 1;
+                    report.Status = 1;
                 }
-                f.ContactId = 0;
-                f.XData = (uint)w.X1;
-                f.YData = (uint)w.Y1;
+                report.ContactId = 0;
+                report.XData = (uint)raw.X1;
+                report.YData = (uint)raw.Y1;
 
-                TouchInputReports.Add(f);
+                TouchInputReports.Add(report);
 
-                if ((w.X2 != 0) || (w.Y2 != 0) || (w.State2 != 0))
+                if ((raw.X2 != 0) || (raw.Y2 != 0) || (raw.State2 != 0))
                 {
-                    f = new TouchInputReport();
-                    f.ContactId = 1;
+                    report = new TouchInputReport();
+                    report.ContactId = 1;
 
-                    if ((w.State2 & 1) == 0)
+                    if ((raw.State2 & 1) == 0)
                     {
-                        f.Status = 0;
+                        report.Status = 0;
                     }
                     else
                     {
-                        f.Status = 1;
+                        report.Status = 1;
                     }
 
-                    f.XData = (uint)w.X2;
-                    f.YData = (uint)w.Y2;
+                    report.XData = (uint)raw.X2;
+                    report.YData = (uint)raw.Y2;
 
-                    TouchInputReports.Add(f);
+                    TouchInputReports.Add(report);
                 }
             }
             finally
@@ -545,53 +545,53 @@ namespace TouchKeyboard
             {
                 ptr = Marshal.AllocHGlobal(size);
                 Marshal.Copy(RawHID, 0, ptr, size);
-                TouchInputReportRaw w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
-                TouchInputReport f = new TouchInputReport();
+                TouchInputReportRaw raw = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
+                TouchInputReport report = new TouchInputReport();
 
-                if ((w.state1 & 1) == 0)
+                if ((raw.state1 & 1) == 0)
                 {
-                    f.Status = 0;
+                    report.Status = 0;
                 }
                 else
                 {
-                    f.Status = 1;
+                    report.Status = 1;
                 }
-                f.ContactId = 0x00;
-                f.XData = (uint)w.X1;
-                f.YData = (uint)w.Y1;
+                report.ContactId = 0x00;
+                report.XData = (uint)raw.X1;
+                report.YData = (uint)raw.Y1;
 
-                TouchInputReports.Add(f);
+                TouchInputReports.Add(report);
 
-                if (w.state2 != 0)
+                if (raw.state2 != 0)
                 {
-                    f = new TouchInputReport();
-                    f.ContactId = 0x01;
-                    if ((w.state2 & 1) == 0)
+                    report = new TouchInputReport();
+                    report.ContactId = 0x01;
+                    if ((raw.state2 & 1) == 0)
                     {
-                        f.Status = 0;
+                        report.Status = 0;
                         lastState2State = false;
                     }
                     else
                     {
-                        f.Status = 1;
+                        report.Status = 1;
                         lastState2State = true;
                     }
 
-                    f.XData = (uint)w.X2;
-                    f.YData = (uint)w.Y2;
+                    report.XData = (uint)raw.X2;
+                    report.YData = (uint)raw.Y2;
 
-                    TouchInputReports.Add(f);
+                    TouchInputReports.Add(report);
                 }
                 else if (lastState2State)
                 {
-                    f = new TouchInputReport();
-                    f.ContactId = 0x01;
-                    f.Status = 0;
+                    report = new TouchInputReport();
+                    report.ContactId = 0x01;
+                    report.Status = 0;
 
-                    f.XData = 0;
-                    f.YData = 0;
+                    report.XData = 0;
+                    report.YData = 0;
 
-                    TouchInputReports.Add(f);
+                    TouchInputReports.Add(report);
                     lastState2State = false;
                 }
 
@@ -669,40 +669,40 @@ namespace TouchKeyboard
             {
                 ptr = Marshal.AllocHGlobal(size);
                 Marshal.Copy(RawHID, 0, ptr, size);
-                var w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
-                var f = new TouchInputReport();
+                var raw = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
+                var report = new TouchInputReport();
 
-                if ((w.Status & 1) == 0)
+                if ((raw.Status & 1) == 0)
                 {
-                    f.Status = 0;
+                    report.Status = 0;
                 }
                 else
                 {
-                    f.Status = 1;
+                    report.Status = 1;
                 }
-                f.ContactId = 0;
-                f.XData = w.wXData;
-                f.YData = w.wYData;
+                report.ContactId = 0;
+                report.XData = raw.wXData;
+                report.YData = raw.wYData;
 
-                TouchInputReports.Add(f);
+                TouchInputReports.Add(report);
 
-                if (w.wXData2 != 0)
+                if (raw.wXData2 != 0)
                 {
-                    f = new TouchInputReport();
-                    f.ContactId = 1;
-                    if ((w.Status2 & 1) == 0)
+                    report = new TouchInputReport();
+                    report.ContactId = 1;
+                    if ((raw.Status2 & 1) == 0)
                     {
-                        f.Status = 0;
+                        report.Status = 0;
                     }
                     else
                     {
-                        f.Status = 1;
+                        report.Status = 1;
                     }
 
-                    f.XData = w.wXData2;
-                    f.YData = w.wYData2;
+                    report.XData = raw.wXData2;
+                    report.YData = raw.wYData2;
 
-                    TouchInputReports.Add(f);
+                    TouchInputReports.Add(report);
                 }
             }
             finally
@@ -766,40 +766,40 @@ namespace TouchKeyboard
             {
                 ptr = Marshal.AllocHGlobal(size);
                 Marshal.Copy(RawHID, 0, ptr, size);
-                var w = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
-                var f = new TouchInputReport();
+                var raw = (TouchInputReportRaw)Marshal.PtrToStructure(ptr, typeof(TouchInputReportRaw));
+                var report = new TouchInputReport();
 
-                if ((w.Status & 1) == 0)
+                if ((raw.Status & 1) == 0)
                 {
-                    f.Status = 0;
+                    report.Status = 0;
                 }
                 else
                 {
-                    f.Status = 1;
+                    report.Status = 1;
                 }
-                f.ContactId = 0;
-                f.XData = w.wXData;
-                f.YData = w.wYData;
+                report.ContactId = 0;
+                report.XData = raw.wXData;
+                report.YData = raw.wYData;
 
-                TouchInputReports.Add(f);
+                TouchInputReports.Add(report);
 
-                if (w.wXData2 != 0)
+                if (raw.wXData2 != 0)
                 {
-                    f = new TouchInputReport();
-                    f.ContactId = 1;
-                    if ((w.Status2 & 1) == 0)
+                    report = new TouchInputReport();
+                    report.ContactId = 1;
+                    if ((raw.Status2 & 1) == 0)
                     {
-                        f.Status = 0;
+                        report.Status = 0;
                     }
                     else
                     {
-                        f.Status = 1;
+                        report.Status = 1;
                     }
 
-                    f.XData = w.wXData2;
-                    f.YData = w.wYData2;
+                    report.XData = raw.wXData2;
+                    report.YData = raw.wYData2;
 
-                    TouchInputReports.Add(f);
+                    TouchInputReports.Add(report);
                 }
             }
             finally

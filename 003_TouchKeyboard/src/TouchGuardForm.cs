@@ -10,7 +10,7 @@ namespace TouchKeyboard
         private const int WS_EX_NOACTIVATE = 0x08000000;
         private ButtonForm _mainForm;
         private double OPACITY = 0.01;
-        private Point _p;
+        private Point _lastCursorPos;
         private int _areaSize = 100;
         private DateTime _lastMove = DateTime.Now;
         private bool _window = false;
@@ -92,10 +92,10 @@ namespace TouchKeyboard
             GraphicsPath g = new GraphicsPath();
             Point curPos = PointToClient(Cursor.Position);
             //マウスカーソル位置がすでに確認済みかどうか
-            if (curPos != _p)
+            if (curPos != _lastCursorPos)
             {
                 _window = true;
-                _p = curPos;
+                _lastCursorPos = curPos;
                 _lastMove = DateTime.Now;
                 int s = _areaSize / 2;
                 g.AddRectangle(new Rectangle(0, 0, Width, Height));  // 画面の範囲
